@@ -1,0 +1,107 @@
+namespace TelvaNix.Common.CGraphic
+{
+    using System.Drawing;
+    using TelvaNix.Common.CAudio;
+    using GTA.Native;
+
+    public class MissionPassWallForVideos
+    {
+        /// <summary>
+        /// This blocks the calling script until the wall's animation has finished.
+        /// </summary>
+        public static void MissionPass(string title, string header)
+        {
+            int uiHandle = 0;
+            int uiHandle2 = 0;
+            int uiHandle3 = 0;
+
+            GTA.Script.Yield();
+
+            uiHandle = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "MP_CELEBRATION_BG");
+            // This has no timeout. It waits frame by frame, and all three movies must be loaded
+            // before any wall method is sent.
+            while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, uiHandle))
+                GTA.Script.Wait(0);
+
+            uiHandle2 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "MP_CELEBRATION_FG");
+
+            while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, uiHandle2))
+                GTA.Script.Wait(0);
+
+            uiHandle3 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "MP_CELEBRATION");
+
+            while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, uiHandle3))
+                GTA.Script.Wait(0);
+
+            Graphics.AnimpostfxStopAll();
+
+            Graphics.AnimpostfxPlay("HeistCelebPass", 0, true);
+
+            //Start a celebration scene too
+            Function.Call(Hash.START_AUDIO_SCENE, "CREATOR_SCENES_AMBIENCE");
+            Function.Call(Hash.START_AUDIO_SCENE, "MP_LEADERBOARD_SCENE");
+            Function.Call(Hash.RELEASE_NAMED_SCRIPT_AUDIO_BANK, "HUD_321_GO");
+            Function.Call(Hash.REQUEST_SCRIPT_AUDIO_BANK, "HUD_321_GO", false, -1);
+            HudHandler.HudandRadar(false,false);
+            GTA.Script.Wait(500);
+
+            // Clears any wall already built under this id before a new one is created.
+            Scaleforms.CallFunction(uiHandle, "CLEANUP", "CELEB_MISSION");
+            Scaleforms.CallFunction(uiHandle2, "CLEANUP", "CELEB_MISSION");
+            Scaleforms.CallFunction(uiHandle3, "CLEANUP", "CELEB_MISSION");
+
+            Scaleforms.CallFunction(uiHandle, "CREATE_STAT_WALL", "CELEB_MISSION", "HUD_COLOUR_BLACK");
+            Scaleforms.CallFunction(uiHandle2, "CREATE_STAT_WALL", "CELEB_MISSION", "HUD_COLOUR_BLACK");
+            Scaleforms.CallFunction(uiHandle3, "CREATE_STAT_WALL", "CELEB_MISSION", "HUD_COLOUR_BLACK");
+
+            Scaleforms.CallFunction(uiHandle, "ADD_MISSION_RESULT_TO_WALL", "CELEB_MISSION", title, header, "", true, true, true);
+            Scaleforms.CallFunction(uiHandle2, "ADD_MISSION_RESULT_TO_WALL", "CELEB_MISSION", title, header, "", true, true, true);
+            Scaleforms.CallFunction(uiHandle3, "ADD_MISSION_RESULT_TO_WALL", "CELEB_MISSION", title, header, "", true, true, true);
+
+            Scaleforms.CallFunction(uiHandle, "ADD_BACKGROUND_TO_WALL", "CELEB_MISSION", 75, 0);
+            Scaleforms.CallFunction(uiHandle2, "ADD_BACKGROUND_TO_WALL", "CELEB_MISSION", 75, 0);
+            Scaleforms.CallFunction(uiHandle3, "ADD_BACKGROUND_TO_WALL", "CELEB_MISSION", 75, 0);
+
+            Scaleforms.CallFunction(uiHandle, "SHOW_STAT_WALL", "CELEB_MISSION");
+            Scaleforms.CallFunction(uiHandle2, "SHOW_STAT_WALL", "CELEB_MISSION");
+            Scaleforms.CallFunction(uiHandle3, "SHOW_STAT_WALL", "CELEB_MISSION");
+
+            // The duration is read from the background movie alone and is used for all three.
+            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, uiHandle, "GET_TOTAL_WALL_DURATION");
+            int animDuration = Function.Call<int>(Hash.END_SCALEFORM_MOVIE_METHOD_RETURN_VALUE);
+            int showTimeLeft = 0;
+
+            // The return value arrives on a later frame, so the wall is drawn while polling, or
+            // the screen would go blank until the duration is known.
+            while (!Function.Call<bool>(Hash.IS_SCALEFORM_MOVIE_METHOD_RETURN_VALUE_READY, animDuration))
+            {
+                // Draw calls last one frame only, so the green backdrop and all three movies are
+                // redrawn on every pass.
+                Graphics.DrawRect(0.5f, 0.5f, 1f, 1f, 0, 255, 0, 255, false);
+                // The background movie is drawn masked by the foreground movie, and the main movie
+                // is drawn on top.
+                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN_MASKED, uiHandle, uiHandle2, 255, 255, 255, 255);
+                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN, uiHandle3, 255, 255, 255, 255, 0);
+                GTA.Script.Wait(0);
+            }
+
+            showTimeLeft = Scaleforms.GetScaleformMovieMethodReturnValueInt(animDuration);
+
+            // This is an absolute deadline in game time. For example, a duration of 5000 at
+            // GameTime 120000 keeps drawing until 125000.
+            int wallClock = GTA.Game.GameTime + showTimeLeft;
+
+
+            while (GTA.Game.GameTime < wallClock)
+            {
+                Graphics.DrawRect(0.5f, 0.5f, 1f, 1f, 0, 255, 0, 255, false);
+                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN_MASKED, uiHandle, uiHandle2, 255, 255, 255, 255);
+                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN, uiHandle3, 255, 255, 255, 255, 0);
+                GTA.Script.Wait(0);
+            }
+
+            Audios.StopAudioScenes();
+
+        }
+    }
+}
