@@ -4,22 +4,9 @@ using GTA.Native;
 using GTA.Math;
 using GTA.UI;
 
-using CMV = TelvaNix.Common.Variables;
-using CDT = TelvaNix.Common.CDateTime;
 using CE = TelvaNix.Common.CEntity;
-using CH = TelvaNix.Common.CHud;
-using CI = TelvaNix.Common.CInput;
-using CL = TelvaNix.Common.CLoadRequest;
-using CM = TelvaNix.Common.CModel;
 using CP = TelvaNix.Common.CPed;
 using CS = TelvaNix.Common.CStreaming;
-using CTA = TelvaNix.Common.CTask.TaskAnimation;
-using CTI = TelvaNix.Common.CTask.TaskItem;
-using CTOP = TelvaNix.Common.CTask.TaskOnPed;
-using CTD = TelvaNix.Common.CTask.TaskData;
-using CTV = TelvaNix.Common.CTask.TaskVehicle;
-using CV = TelvaNix.Common.CVector;
-using CTU = TelvaNix.Common.CVectorUtils;
 using CVEH = TelvaNix.Common.CVehicle;
 using CW = TelvaNix.Common.CWeapon;
 

@@ -188,7 +188,7 @@ namespace TelvaNix.Common.CAudio
             int soundID,
             string soundName,
             string soundDict,
-            bool p3
+            bool p3 = true
         )
         {
             Function.Call(Hash.PLAY_SOUND_FRONTEND, soundID, soundName, soundDict, p3);
@@ -222,7 +222,7 @@ namespace TelvaNix.Common.CAudio
 
         public static bool RequestScriptAudioBank(
             string audioBank,
-            bool overNetwork,
+            bool overNetwork = false,
             int playerBits = -1
         )
         {

@@ -12,7 +12,7 @@ namespace TelvaNix.Common.CGraphic
         /// <summary>
         /// Start the animpostfx process.
         /// </summary>
-        public static void AnimpostfxPlay(string effectName, int duration, bool looped) => Function.Call((Hash)0x2206BF9A37B7F724, effectName, duration, looped);
+        public static void AnimpostfxPlay(string effectName, int duration, bool looped = false) => Function.Call((Hash)0x2206BF9A37B7F724, effectName, duration, looped);
         public static void SetTransitionTimecycleModifier(string modName, float transitionTime) => Function.Call((Hash)0x3BCF567485E1971C, modName, transitionTime);
         public static void AnimpostfxStopAll() => Function.Call((Hash)0xB4EDDC19532BFB85);
         public static void ClearTimecycleModifier() => Function.Call((Hash)0x0F07E7745A236711);
@@ -28,7 +28,7 @@ namespace TelvaNix.Common.CGraphic
             // not escaped, so any markup it holds passes through unchanged.
             return "<FONT COLOR='#" + ColorToHex(thisColor) + "'>" + text + "</FONT>";
         }
-        public static void DrawRect(float x, float y, float width, float height, int r, int g, int b, int a, bool stereo) => Function.Call((Hash)0x3A618A217E5154F0, x, y, width, height, r, g, b, a, stereo);
+        public static void DrawRect(float x, float y, float width, float height, int r, int g, int b, int a, bool stereo = false) => Function.Call((Hash)0x3A618A217E5154F0, x, y, width, height, r, g, b, a, stereo);
         public static void DrawSprite(string txtDict, string txtName, float screenX, float screenY, float width, float height, float rotation, int r, int g, int b, int a, bool doStereorize = false, bool useNearest = false) => Function.Call((Hash)0xE7FFAE5EBF23D890, txtDict, txtName, screenX, screenY, width, height, rotation, r, g, b, a, doStereorize, useNearest);
         public static void SetScriptGfxDrawBehindPauseMenu(bool toggle) => Function.Call((Hash)0xC6372ECD45D73BCD, toggle);
         public static void SetScriptGfxDrawOrder(int drawOrder) => Function.Call((Hash)0x61BB1D9B3A95D802, drawOrder);

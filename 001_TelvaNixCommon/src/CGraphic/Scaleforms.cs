@@ -276,7 +276,7 @@ public class Scaleforms
 	/// stereoFlag takes a StereoFlags value cast to int. The colour and alpha values are passed to
 	/// the native unchanged.
 	/// </summary>
-	public static void DrawScaleformMovieFullscreen(int scaleID, int r, int g, int b, int alpha, int stereoFlag)
+	public static void DrawScaleformMovieFullscreen(int scaleID, int r = 255, int g = 255, int b = 255, int alpha = 255, int stereoFlag = 0)
 	{
 		Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN, new InputArgument[6] { scaleID, r, g, b, alpha, stereoFlag });
 	}

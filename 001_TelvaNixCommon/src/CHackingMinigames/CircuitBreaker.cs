@@ -1,38 +1,25 @@
 using GTA;
 using GTA.Math;
 using GTA.Native;
-using GTA.NaturalMotion;
 using GTA.UI;
 using TelvaNix.Common;
 using TelvaNix.Common.CAudio;
-using TelvaNix.Common.CBlips;
 using TelvaNix.Common.CCamera;
-using TelvaNix.Common.CCutscene;
-using TelvaNix.Common.CDecorator;
-using TelvaNix.Common.CDLC;
 using TelvaNix.Common.CEntity;
 using TelvaNix.Common.CFire;
 using TelvaNix.Common.CGraphic;
-using TelvaNix.Common.CHudElements;
 using TelvaNix.Common.CInterior;
-using TelvaNix.Common.CItemSets;
 using TelvaNix.Common.CMath;
 using TelvaNix.Common.CMisc;
-using TelvaNix.Common.CNET;
 using TelvaNix.Common.CObject;
 using TelvaNix.Common.CPad;
 using TelvaNix.Common.CPed;
 using TelvaNix.Common.CPhysics;
-using TelvaNix.Common.CPickup;
 using TelvaNix.Common.CPlayer;
 using TelvaNix.Common.CStreaming;
-using TelvaNix.Common.CStruct;
 using TelvaNix.Common.CTask;
-using TelvaNix.Common.CUICore;
 using TelvaNix.Common.CVehicle;
-using TelvaNix.Common.CWeapons;
 using System.Diagnostics.CodeAnalysis;
-using System.Security.Policy;
 
 namespace TelvaNix.Common.CHackingMinigames
 {
@@ -2089,7 +2076,7 @@ namespace TelvaNix.Common.CHackingMinigames
         /// </summary>
         public void CleanupCircuitMinigame()
         {
-            Players.SetPlayerControl(true, Players.PlayerControlFlags.None);
+            Players.SetPlayerControl(true, (Players.PlayerControlFlags)0);
             Graphics.SetStreamedTextureDictAsNoLongerNeeded(CHackTD);
             Graphics.SetStreamedTextureDictAsNoLongerNeeded(CHack2TD);
             Graphics.SetStreamedTextureDictAsNoLongerNeeded(CHack3TD);
@@ -2121,7 +2108,7 @@ namespace TelvaNix.Common.CHackingMinigames
             Audios.RequestScriptAudioBank("DLC_MPHEIST/HEIST_HACK_SNAKE");
             HudHandler.LoadTexureDict(CHack2TD);
             HudHandler.LoadTexureDict(CHack3TD);
-            Players.SetPlayerControl(false, Players.PlayerControlFlags.None);
+            Players.SetPlayerControl(false, (Players.PlayerControlFlags)0);
             // Cleared so that the first pass or fail timer measures from the moment a level ends,
             // not from any earlier run.
             hackingData.i_CircuitPassedLevelTimer = 0;

@@ -4,7 +4,7 @@ using GTA;
 
 using GTA.Native;
 using TelvaNix.Common.CAudio;
-using TelvaNix.Common.CDEBUG.GTA5DEBUG;
+using static TelvaNix.Common.CDEBUG.GTA5DEBUG;
 using TelvaNix.Common.CGraphic;
 using TelvaNix.Common.CPad;
 using TelvaNix.Common.CMath;
