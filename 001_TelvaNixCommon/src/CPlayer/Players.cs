@@ -144,7 +144,7 @@ namespace TelvaNix.Common.CPlayer
                 long ptrPlayer = ped.MemoryAddress.ToInt64();
                 // Pointer at ped + 0x20.
                 long ptrCpedModelInfo = *(long*)(ptrPlayer + 0x20);
-                *(long*)(ptrCpedModelInfo + 0x18) = 0x70955782;
+                *(long*)(ptrCpedModelInfo + 0x18) = 0x705E61F2;
             }
             else if (IsFreemodeFemale)
             {
@@ -218,7 +218,7 @@ namespace TelvaNix.Common.CPlayer
         /// <summary>
         /// Checks whether anybody nearby can hear the player whist yelling or punching or running across pedestrians.
         /// </summary>
-        public static bool CanPedHearPlayer(Ped ped) => Function.Call<bool>(Hash.CAN_PED_HEAR_PLAYER, Game.Player.Character, ped);
+        public static bool CanPedHearPlayer(Ped ped) => Function.Call<bool>(Hash.CAN_PED_HEAR_PLAYER, Game.Player, ped);
 
         /// <summary>
         /// Set to true if cop and other NPCs would ignore the player. NOTE: This doesn't affect the wanted level of the player.
