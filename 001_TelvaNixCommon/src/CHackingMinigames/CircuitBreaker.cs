@@ -2169,10 +2169,14 @@ namespace TelvaNix.Common.CHackingMinigames
                 if(!BSC_ScaleformReset)
                 {
                     BSC_ScaleformReset = true;
+                    BSC_ScaleformSetup = false;
                 }
-                Scaleforms.BeginScaleformMovieMethod(ScaleID, "SET_DISPLAY");
-                Scaleforms.ScaleformMovieMethodAddParamInt(-1);
-                Scaleforms.EndScaleformMovieMethod();
+                if (!BSC_ScaleformSetup)
+                {
+                    Scaleforms.BeginScaleformMovieMethod(ScaleID, "SET_DISPLAY");
+                    Scaleforms.ScaleformMovieMethodAddParamInt(-1);
+                    Scaleforms.EndScaleformMovieMethod();
+                }
 
                 if (UseHardGames)
                 {
