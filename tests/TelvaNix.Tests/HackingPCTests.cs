@@ -113,6 +113,25 @@ namespace TelvaNix.Tests
         }
 
         [Fact]
+        public void SkipModeKeyAfterATimeoutRetriesWithAFreshCountdown()
+        {
+            var pc = new HackingPC(hackType: HackingPC.HackTypes.BruteForce, skipToHack: true, passwords: new[] { "ALPHA" });
+            Step(pc);
+            Step(pc);
+            Assert.Equal(1, pc.CurrentHack);
+            pc.HackTimer.RemoveTime(60000);
+            Step(pc);
+            Step(pc);
+            Assert.Equal(100, pc.CurrentHack);
+
+            Step(pc, pressKey: true);
+            Step(pc);
+            Step(pc);
+            Assert.Equal(1, pc.CurrentHack);
+            Assert.InRange(pc.HackTimer.Counter, 59000, 60000);
+        }
+
+        [Fact]
         public void BothNeedsEachMinigameWonAndPointsToTheOther()
         {
             var pc = new HackingPC(passwords: new[] { "ALPHA" });

@@ -43,7 +43,7 @@ namespace TelvaNix.Tests
         }
 
         static MissionShardWall Wall(bool bottomLabel) =>
-            new MissionShardWall("PASSED", "The Job", numStats: 2, statOffset: 1, wallTime: 3000, displayBottomLabel: bottomLabel, bottomLabelLabel: "Cash", bottomLabelValue: "$500");
+            new MissionShardWall("PASSED", "The Job", wallColor: 6, numStats: 2, statOffset: 1, wallTime: 3000, displayBottomLabel: bottomLabel, bottomLabelLabel: "Cash", bottomLabelValue: "$500");
 
         [Fact]
         public void ShardWallShowsBannerRowsAndBottomLabelForWallTimeThenReleases()
@@ -57,7 +57,7 @@ namespace TelvaNix.Tests
             Assert.InRange(Game.GameTime - sentAt["ROLL_DOWN_BACKGROUND"], 3000, 3000 + Game.FrameMilliseconds - 1);
             MovieCall banner = MovieCall.Single("SHOW_MISSION_PASSED_MESSAGE");
             Assert.Equal(7, banner.Movie);
-            Assert.Equal(new object[] { "PASSED", "The Job", 100, true, 3, false, 2 }, banner.Params);
+            Assert.Equal(new object[] { "PASSED", "The Job", 100, true, 3, false, 6 }, banner.Params);
             var last = DrawnTexts().Skip(DrawnTexts().Count - 6).ToList();
             Assert.Equal(new[] { "Kills", "12", "Time", "02:30", "Cash", "$500" }, last.Select(t => t.text));
             Assert.Equal(last[0].y, last[1].y);

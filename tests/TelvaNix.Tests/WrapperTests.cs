@@ -141,6 +141,16 @@ namespace TelvaNix.Tests
         }
 
         [Fact]
+        public void PlayerWrappersPassThePlayerOnlyWhereTheNativeTakesIt()
+        {
+            Players.SetEveryoneIgnorePlayer(true);
+            Players.SetWantedLevelMultiplier(0.5f);
+
+            Assert.Equal(new object[] { Game.Player, true }, Function.CallsOf(Hash.SET_EVERYONE_IGNORE_PLAYER).Single());
+            Assert.Equal(new object[] { 0.5f }, Function.CallsOf(Hash.SET_WANTED_LEVEL_MULTIPLIER).Single());
+        }
+
+        [Fact]
         public void SetPlayerPosMovesTurnsAndResetsTheCamera()
         {
             Game.Player.Character.Heading = 10f;

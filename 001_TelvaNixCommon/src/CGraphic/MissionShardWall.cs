@@ -342,7 +342,7 @@ namespace TelvaNix.Common.CGraphic
                         true,
                         NumStats + StatOffset,
                         false,
-                        2
+                        WallColor
                 });
             Graphics.AnimpostfxPlay("SuccessNeutral", 1000);
             // Uses game time, so paused time counts as it does for the game clock.

@@ -770,6 +770,8 @@ namespace TelvaNix.Common.CHackingMinigames
                                 this.IPSID = Audios.GetSoundId();
                                 Audios.PlaySoundFrontend(this.IPSID, "HACKING_COUNTDOWN_IP_FIND", "", true);
                                 this.RunProgram(this.CurrentMG);
+                                this.HackTimer = new VariableTimer(60000);
+                                this.HackTimer.Start();
                                 this.CurrentHack = 1;
                             }
                             else

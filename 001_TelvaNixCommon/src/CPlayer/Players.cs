@@ -224,7 +224,7 @@ namespace TelvaNix.Common.CPlayer
         /// Set to true if cop and other NPCs would ignore the player. NOTE: This doesn't affect the wanted level of the player.
         /// </summary>
         /// <param name="toggle">Everyone can ignore player or not.</param>
-        public static void SetEveryoneIgnorePlayer(bool toggle) => Function.Call(Hash.SET_EVERYONE_IGNORE_PLAYER, Game.Player.Character, toggle);
+        public static void SetEveryoneIgnorePlayer(bool toggle) => Function.Call(Hash.SET_EVERYONE_IGNORE_PLAYER, Game.Player, toggle);
 
         /// <summary>
         /// Gets the player's name.
@@ -293,7 +293,7 @@ namespace TelvaNix.Common.CPlayer
         /// Sets the wanted level multiplier for the player. Default is 1.
         /// </summary>
         /// <param name="multiplier">0.0f - 1.0f (The higher the value, the more wanted level you will get).</param>
-        public static void SetWantedLevelMultiplier(float multiplier = 1f) => Function.Call(Hash.SET_WANTED_LEVEL_MULTIPLIER, Game.Player, multiplier);
+        public static void SetWantedLevelMultiplier(float multiplier = 1f) => Function.Call(Hash.SET_WANTED_LEVEL_MULTIPLIER, multiplier);
 
         /// <summary>
         /// Clears the player's wanted level.
