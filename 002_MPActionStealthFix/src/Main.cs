@@ -62,7 +62,7 @@ namespace MPActionStealthFix
                 {
                     if(CP.Peds.IsPedUsingActionMode(Game.Player.Character))
                     {
-                        CP.Peds.SetPedUsingActionMode(Game.Player.Character, true, 1, "DEFAULT_ACTION");
+                        CP.Peds.SetPedUsingActionMode(Game.Player.Character, false, 1, "DEFAULT_ACTION");
                     }
                 }
             }

@@ -138,7 +138,8 @@ namespace GTA
 
 		public void StopPointing() => IsPointing = false;
 
-		public void Shake(CameraShake shakeType, float amplitude) => Function.Call(Hash.SHAKE_CAM, this, shakeType, amplitude);
+		/// <summary>Passes the shake by name, as SHAKE_CAM takes it; here the name is the enum member's.</summary>
+		public void Shake(CameraShake shakeType, float amplitude) => Function.Call(Hash.SHAKE_CAM, this, shakeType.ToString(), amplitude);
 	}
 
 	public sealed class Blip : PoolObject
@@ -248,9 +249,11 @@ namespace GTA
 
 		public static Camera RenderingCamera { get; set; }
 
-		public static Ped CreatePed(Model model, Vector3 position, float heading = 0f) => new Ped(model, position, heading);
+		/// <summary>Goes through CREATE_PED, so a handler can make creation fail (null).</summary>
+		public static Ped CreatePed(Model model, Vector3 position, float heading = 0f) => Function.Call<Ped>(Hash.CREATE_PED, 4, model, position.X, position.Y, position.Z, heading, false, false);
 
-		public static Vehicle CreateVehicle(Model model, Vector3 position, float heading = 0f) => new Vehicle(model, position, heading);
+		/// <summary>Goes through CREATE_VEHICLE, so a handler can make creation fail (null).</summary>
+		public static Vehicle CreateVehicle(Model model, Vector3 position, float heading = 0f) => Function.Call<Vehicle>(Hash.CREATE_VEHICLE, model, position.X, position.Y, position.Z, heading, false, false, false);
 
 		public static Prop CreatePropNoOffset(Model model, Vector3 position, Vector3 rotation, bool dynamic) => new Prop(model, position, rotation.Z) { Rotation = rotation };
 

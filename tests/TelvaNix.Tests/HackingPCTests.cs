@@ -87,7 +87,7 @@ namespace TelvaNix.Tests
         }
 
         [Fact]
-        public void ThreeMissesFailUntilAKeyReturnsToTheDesktop()
+        public void ThreeMissesOrATimeoutFailUntilAKeyReturnsToTheDesktop()
         {
             var pc = new HackingPC(hackType: HackingPC.HackTypes.HackConnect);
             Step(pc);
@@ -107,6 +107,15 @@ namespace TelvaNix.Tests
             Assert.Equal(3, pc.HackLives);
 
             Step(pc, 82);
+            Function.Log.Clear();
+            pc.HackTimer.RemoveTime(60000);
+            Step(pc);
+            Assert.Equal(100, pc.CurrentHack);
+            Assert.Contains("SET_IP_OUTCOME", Methods(pc));
+            Assert.DoesNotContain("SET_ROULETTE_OUTCOME", Methods(pc));
+
+            Step(pc, pressKey: true);
+            Step(pc, 82);
             Step(pc, 84);
             Step(pc, pressKey: true);
             Assert.True(pc.HackComplete);
@@ -124,11 +133,14 @@ namespace TelvaNix.Tests
             Step(pc);
             Assert.Equal(100, pc.CurrentHack);
 
+            Function.Log.Clear();
             Step(pc, pressKey: true);
             Step(pc);
             Step(pc);
             Assert.Equal(1, pc.CurrentHack);
             Assert.InRange(pc.HackTimer.Counter, 59000, 60000);
+            Assert.Contains("ALPHA", Function.CallsOf(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME).Select(a => (string)a[0]));
+            Assert.Equal(8, Methods(pc).Count(m => m == "SET_COLUMN_SPEED"));
         }
 
         [Fact]

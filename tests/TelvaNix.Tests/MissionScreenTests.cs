@@ -11,7 +11,7 @@ namespace TelvaNix.Tests
 {
     public class MissionScreenTests : StandInTest
     {
-        const Hash BeginDisplayText = (Hash)0x25FBB336DF1804CB, EndDisplayText = (Hash)0xCD015E5BB0D96A57;
+        const Hash BeginDisplayText = (Hash)0x25FBB336DF1804CB, EndDisplayText = (Hash)0xCD015E5BB0D96A57, AnimpostfxStopAll = (Hash)0xB4EDDC19532BFB85;
 
         readonly List<int> releasedMovies = new List<int>();
         readonly Dictionary<string, int> sentAt = new Dictionary<string, int>();
@@ -116,6 +116,9 @@ namespace TelvaNix.Tests
             Assert.InRange(masked.Count, (Game.GameTime - sentAt["GET_TOTAL_WALL_DURATION"]) / Game.FrameMilliseconds, 1000);
             Assert.All(masked, a => Assert.Equal(new object[] { 11, 12 }, a.Take(2)));
             Assert.Equal(masked.Count, Function.CallsOf(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN).Count(a => a[0].Equals(13)));
+            var names = Function.Log.Select(c => c.Hash).ToList();
+            Assert.True(names.LastIndexOf(AnimpostfxStopAll) > names.LastIndexOf(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN));
+            Assert.True((bool)Function.CallsOf(Hash.DISPLAY_HUD).Last()[0]);
             Assert.Equal(Hash.STOP_AUDIO_SCENES, Function.Log.Last().Hash);
         }
     }

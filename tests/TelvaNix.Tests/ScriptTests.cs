@@ -17,7 +17,7 @@ namespace TelvaNix.Tests
         static void Answer(Hash hash, bool value) => Function.SetHandler(hash, a => value);
 
         [Fact]
-        public void StealthFixAsksForActionModeInCombat()
+        public void StealthFixAsksForActionModeInCombatAndTurnsItOffAfter()
         {
             var script = new Main();
             Game.Player.Character.IsInCombat = true;
@@ -27,6 +27,12 @@ namespace TelvaNix.Tests
             var names = Function.Log.Select(c => c.Hash).ToList();
             Assert.True(names.IndexOf(Hash.CLEAR_ENTITY_LAST_DAMAGE_ENTITY) < names.IndexOf(Hash.SET_PED_USING_ACTION_MODE));
             Assert.Equal(new object[] { Game.Player.Character, true, -1, "DEFAULT_ACTION" }, Function.CallsOf(Hash.SET_PED_USING_ACTION_MODE).Single());
+
+            Function.Log.Clear();
+            Game.Player.Character.IsInCombat = false;
+            Answer(Hash.IS_PED_USING_ACTION_MODE, true);
+            script.RaiseTick();
+            Assert.False((bool)Function.CallsOf(Hash.SET_PED_USING_ACTION_MODE).Single()[1]);
         }
 
         [Fact]

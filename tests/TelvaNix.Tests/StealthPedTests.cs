@@ -26,8 +26,11 @@ namespace TelvaNix.Tests
         [Fact]
         public void GuardThatSeesPlayerFightsAndRaisesAlarmAfterFiveSeconds()
         {
+            int loaded = Game.GameTime + 500;
+            Function.SetHandler(Hash.CREATE_PED, a => Game.GameTime < loaded ? null : new Ped((Model)a[1], GTA.Math.Vector3.Zero, (float)a[5]));
             var guard = NewGuard();
             Ped ped = guard.handle;
+            Assert.True(Game.GameTime >= loaded);
 
             Assert.Equal(new object[] { ped, 30f }, Function.CallsOf(Hash.SET_PED_SEEING_RANGE).Single());
             Assert.Equal(new object[] { ped, 20f }, Function.CallsOf(Hash.SET_PED_HEARING_RANGE).Single());

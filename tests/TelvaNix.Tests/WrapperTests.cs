@@ -94,6 +94,10 @@ namespace TelvaNix.Tests
             Assert.Empty(props);
             Assert.False(prop.Exists());
             Assert.False(other.Exists());
+
+            Function.SetHandler(Hash.CREATE_OBJECT_NO_OFFSET, a => null);
+            Objects.CreatePropForList(props, (Hash)555u, Vector3.Zero, Vector3.Zero, true);
+            Assert.Null(Assert.Single(props));
         }
 
         [Fact]
@@ -125,6 +129,10 @@ namespace TelvaNix.Tests
             Assert.Empty(vehs);
             Assert.False(created.Exists());
             Assert.False(driven.Exists());
+
+            Function.SetHandler(Hash.CREATE_VEHICLE, a => null);
+            Vehicles.CreateVehAngledForList(vehs, VehicleHash.Adder, Vector3.Zero, Vector3.Zero);
+            Assert.Null(Assert.Single(vehs));
         }
 
         [Fact]
@@ -171,7 +179,7 @@ namespace TelvaNix.Tests
             RoadNode();
             var cases = new (int flags, bool off, float speed)[]
             {
-                (0, false, 8f), (1, false, 9f), (2, false, 16f), (4, false, 14f), (8, false, 14f),
+                (0, false, 8f), (1, false, 9f), (2, false, 16f), (4, false, 11f), (8, false, 16f), (4 | 8, false, 14f),
                 (128, false, 11f), (0x20, false, 8f), (1 | 64, false, 35f), (4 | 128, false, 11f),
                 (1 | 64, true, 24.5f), (1, true, 9f),
             };
@@ -210,15 +218,27 @@ namespace TelvaNix.Tests
             Assert.Equal(20f - 0.01f * Game.LastFrameTime, driver.MaxDrivingSpeed, 5);
             Assert.Equal(20f - 0.01f * Game.LastFrameTime, driver.DrivingSpeed, 5);
 
-            veh.Speed = 1f;
+            veh.Speed = 15f;
             Vehicles.DriverSpeed(driver, veh);
-            Assert.Equal(20f - 0.01f * Game.LastFrameTime, driver.DrivingSpeed, 5);
+            Assert.Equal(15f - 0.01f * Game.LastFrameTime, driver.DrivingSpeed, 5);
+            veh.Speed = 8f;
+            Vehicles.DriverSpeed(driver, veh);
+            Assert.Equal(9f, driver.DrivingSpeed);
+            driver.DrivingSpeed = 0f;
+            Vehicles.DriverSpeed(driver, veh);
+            Assert.Equal(0f, driver.DrivingSpeed);
 
             var passenger = new Ped(new Model(2), Vector3.Zero, 0f);
             flags = 64;
             Vehicles.DriverSpeed(passenger, veh);
             Assert.Equal(0f, passenger.DrivingSpeed);
             Assert.Equal(9f, Vehicles.Speed);
+
+            var other = new Ped(new Model(2), Vector3.Zero, 0f);
+            var otherVeh = new Vehicle(new Model(1), Vector3.Zero, 0f) { Driver = other, Speed = 3f };
+            flags = 1;
+            Vehicles.DriverSpeed(other, otherVeh);
+            Assert.Equal(9f, other.DrivingSpeed);
         }
 
         [Fact]
@@ -247,6 +267,16 @@ namespace TelvaNix.Tests
             Assert.Equal(0.9f, Maths.progressxcoord(0f), 5);
             Assert.Equal(0.94f, Maths.progressxcoord(1f), 5);
             Assert.Equal(0.9f + Maths.progresswidth(0.3f) / 2f, Maths.progressxcoord(0.3f), 5);
+        }
+
+        [Fact]
+        public void ShakeCamSendsTheShakeByName()
+        {
+            Cameras.ShakeCam(new Camera(), (CameraShake)0, 0.5f);
+
+            object[] args = Function.CallsOf(Hash.SHAKE_CAM).Single();
+            Assert.IsType<string>(args[1]);
+            Assert.Equal(0.5f, args[2]);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using GTA;
@@ -30,7 +31,12 @@ namespace TelvaNix.Tests
             Function.SetHandler(Hash.IS_MODEL_VALID, a => true);
             Function.SetHandler(Hash.HAS_MODEL_LOADED, a => Game.GameTime >= loadedAt);
 
-            var map = new XmlMapConverter(file);
+            // On a machine whose decimal separator is a comma.
+            CultureInfo machine = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            XmlMapConverter map;
+            try { map = new XmlMapConverter(file); }
+            finally { CultureInfo.CurrentCulture = machine; }
 
             Assert.True(Game.GameTime >= loadedAt);
             Assert.True(map.SceneCreated);

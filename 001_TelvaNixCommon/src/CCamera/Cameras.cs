@@ -267,14 +267,14 @@ namespace TelvaNix.Common.CCamera
             return Function.Call<bool>(Hash.IS_CAM_SHAKING, new InputArgument[1] { (InputArgument)cam });
         }
 
+        /// <summary>
+        /// SHAKE_CAM takes the shake's name, not the enum's number, so the camera's Shake passes
+        /// the name for the enum value.
+        /// </summary>
         public static bool ShakeCam(Camera cam, CameraShake shakeType, float amplitude)
         {
-            return Function.Call<bool>(Hash.SHAKE_CAM, new InputArgument[3]
-            {
-                (InputArgument)cam,
-                (InputArgument)shakeType,
-                (InputArgument)amplitude
-            });
+            cam.Shake(shakeType, amplitude);
+            return IsCamShaking(cam);
         }
 
         /// <summary>

@@ -49,8 +49,8 @@ namespace TelvaNix.Common.CDEBUG
         {
             if (value == null) throw new ArgumentNullException("Attempt to set clipboard with null");
             // Pipes the text into the Windows "clip" tool instead of the Windows Forms clipboard,
-            // so no STA thread is needed. The process is started and its input closed, but it is
-            // not waited on or disposed.
+            // so no STA thread is needed. The process is started, its input closed and the
+            // Process object disposed; the tool is not waited on.
             var info = new System.Diagnostics.ProcessStartInfo
             {
                 UseShellExecute = false,
@@ -67,6 +67,7 @@ namespace TelvaNix.Common.CDEBUG
             // Closing standard input signals end of text; until then "clip" keeps waiting for more
             // input.
             proc.StandardInput.Close();
+            proc.Dispose();
         }
 
         public static void DisplayUiTextPromptDebug(object thisText)

@@ -9,7 +9,7 @@ namespace TelvaNix.Common.CGraphic
         /// <summary>
         /// This blocks the calling script until the wall's animation has finished.
         /// </summary>
-        public static void MissionPass(string title, string header)
+        public static unsafe void MissionPass(string title, string header)
         {
             int uiHandle = 0;
             int uiHandle2 = 0;
@@ -100,6 +100,13 @@ namespace TelvaNix.Common.CGraphic
                 GTA.Script.Wait(0);
             }
 
+            // The looped celebration filter and the three movies end with the wall, and the HUD
+            // and radar come back. The movie release native takes each handle by pointer.
+            Graphics.AnimpostfxStopAll();
+            HudHandler.HudandRadar(true, true);
+            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &uiHandle);
+            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &uiHandle2);
+            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &uiHandle3);
             Audios.StopAudioScenes();
 
         }

@@ -684,10 +684,10 @@ namespace TelvaNix.Common.CHackingMinigames
             hackingData.i_hacking_sound = Audios.GetSoundId();
             hackingData.e_introLaunchState = LaunchintroState.LIS_INITIALISE;
 
-            // 9974 is the packing grid. A coordinate becomes floor(v * 9973), and x is multiplied
-            // by 9974 before y is added. Example: (0.174, 0.739) packs to 1735 * 9974 + 7370 =
-            // 17312260.
-            hackingData.s_SnakeData.i_CompressPrecisionValue = 9974;
+            // 4096 is the packing grid. A coordinate becomes floor(v * 4095), and x is multiplied
+            // by 4096 before y is added. Example: (0.174, 0.739) packs to 712 * 4096 + 3026 =
+            // 2919378. The largest packed value, 2^24 - 1, is still exact in a float.
+            hackingData.s_SnakeData.i_CompressPrecisionValue = 4096;
             DeleteScaleform();
             if(BSC_DisableVerticalTurning)
             {
@@ -2579,7 +2579,7 @@ namespace TelvaNix.Common.CHackingMinigames
             hackingData.s_SnakeData.i_Alpha = 255;
             // Clears the tail so the drawing loop stops at its first (0,0) entry. i_TailIndex is
             // reset to 0, so the next corner is stored from the start again.
-            for(int i = 0; i < 59; i++)
+            for(int i = 0; i < NUM_MAX_TAIL_RECTS; i++)
             {
                 hackingData.s_SnakeData.f_Tail[i] = 0.0f;
             }
@@ -2706,7 +2706,14 @@ namespace TelvaNix.Common.CHackingMinigames
             {
                 // Until the player starts the line, it does not move. The first accept starts it,
                 // the trail sound and the exit light pulse.
-                HudHandler.DisplayHelpTextThisFrame("CIRC_HACK_1_KM");
+                if (Pads.IsUsingKeyboardAndMouse(2))
+                {
+                    HudHandler.DisplayHelpTextThisFrame("CIRC_HACK_1_KM");
+                }
+                else
+                {
+                    HudHandler.DisplayHelpTextThisFrame("CIRC_HACK_1");
+                }
                 if (Pads.IsControlJustPressed(2, Control.FrontendAccept) || (Pads.IsUsingKeyboardAndMouse(2) && Pads.IsControlJustPressed(2, Control.CursorAccept)))
                 {
                     BSC_MoveHead = true;
@@ -2977,8 +2984,8 @@ namespace TelvaNix.Common.CHackingMinigames
         #region Compression
         /// <summary>
         /// Reverses FLOAT_COMPRESSION_PACK. The quotient gives x and the remainder gives y, each
-        /// divided by i_Precision - 1. With 9974, 17312260 gives x = 1735 / 9973 = 0.17397 and y =
-        /// 7370 / 9973 = 0.73900.
+        /// divided by i_Precision - 1. With 4096, 2919378 gives x = 712 / 4095 = 0.17387 and y =
+        /// 3026 / 4095 = 0.73895.
         /// </summary>
         public void FLOAT_COMPRESSION_UNPACK(float f_CompressedInput, out float f_OutputX, out float f_OutputY, int i_Precision)
         {

@@ -653,10 +653,12 @@ namespace TelvaNix.Common.CHackingMinigames
                     {
                         Scaleforms.CallFunction(this.ScaleID, "SET_LIVES", this.HackLives);
                         Audios.PlaySoundFrontend(-1, "HACKING_FAILURE", "", true);
-                        Scaleforms.CallFunction(this.ScaleID, "SET_ROULETTE_OUTCOME", false, "Hack Failed");
+                        // The connection minigame (82) shows its outcome on the IP screen.
+                        Scaleforms.CallFunction(this.ScaleID, this.CurrentMG == 82 ? "SET_IP_OUTCOME" : "SET_ROULETTE_OUTCOME", false, "Hack Failed");
                         if (!Audios.HasSoundFinished(this.IPSID))
                         {
                             Audios.StopSound(this.IPSID);
+                            Audios.ReleaseSoundId(this.IPSID);
                             this.IPSID = -1;
                         }
                         this.CurrentHack = 100;
@@ -689,6 +691,7 @@ namespace TelvaNix.Common.CHackingMinigames
                                 if (!Audios.HasSoundFinished(this.IPSID))
                                 {
                                     Audios.StopSound(this.IPSID);
+                                    Audios.ReleaseSoundId(this.IPSID);
                                     this.IPSID = -1;
                                 }
                                 this.CurrentHack = 100;
@@ -703,6 +706,7 @@ namespace TelvaNix.Common.CHackingMinigames
                             if (!Audios.HasSoundFinished(this.IPSID))
                             {
                                 Audios.StopSound(this.IPSID);
+                                Audios.ReleaseSoundId(this.IPSID);
                                 this.IPSID = -1;
                             }
                             Audios.PlaySoundFrontend(-1, "HACKING_SUCCESS", "", true);
@@ -733,6 +737,7 @@ namespace TelvaNix.Common.CHackingMinigames
                                 if (!Audios.HasSoundFinished(this.IPSID))
                                 {
                                     Audios.StopSound(this.IPSID);
+                                    Audios.ReleaseSoundId(this.IPSID);
                                     this.IPSID = -1;
                                 }
                                 this.CurrentHack = 100;
@@ -745,6 +750,7 @@ namespace TelvaNix.Common.CHackingMinigames
                             if (!Audios.HasSoundFinished(this.IPSID))
                             {
                                 Audios.StopSound(this.IPSID);
+                                Audios.ReleaseSoundId(this.IPSID);
                                 this.IPSID = -1;
                             }
                             Audios.PlaySoundFrontend(-1, "HACKING_SUCCESS", "", true);
@@ -763,16 +769,16 @@ namespace TelvaNix.Common.CHackingMinigames
                         if (Game.IsControlJustPressed(control))
                         {
                             this.CloseApp();
-                            // In skip mode the same minigame is restarted straight away. Otherwise
-                            // the player returns to the desktop with the state cleared.
+                            // In skip mode the same minigame is restarted straight away: state -1
+                            // lets the skip block below start it again in this call, with a fresh
+                            // countdown, word and speeds. Otherwise the player returns to the
+                            // desktop with the state cleared.
                             if (this.SkipToHack)
                             {
                                 this.IPSID = Audios.GetSoundId();
                                 Audios.PlaySoundFrontend(this.IPSID, "HACKING_COUNTDOWN_IP_FIND", "", true);
                                 this.RunProgram(this.CurrentMG);
-                                this.HackTimer = new VariableTimer(60000);
-                                this.HackTimer.Start();
-                                this.CurrentHack = 1;
+                                this.CurrentHack = -1;
                             }
                             else
                             {
@@ -877,6 +883,7 @@ namespace TelvaNix.Common.CHackingMinigames
                         if (!Audios.HasSoundFinished(this.IPSID))
                         {
                             Audios.StopSound(this.IPSID);
+                            Audios.ReleaseSoundId(this.IPSID);
                             this.IPSID = -1;
                         }
                         Audios.PlaySoundFrontend(-1, "HACKING_DOWNLOADED", "", true);

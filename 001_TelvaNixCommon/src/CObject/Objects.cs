@@ -48,8 +48,9 @@ namespace TelvaNix.Common.CObject
                 GTA.Script.Wait(0);
             }
             // Rotation is applied after creation, because the native create call takes no
-            // rotation.
-            doorProp.Rotation = rot;
+            // rotation. A failed creation adds null to the list, as the other overload does.
+            if (doorProp != null)
+                doorProp.Rotation = rot;
             thisList.Add(doorProp);
         }
 

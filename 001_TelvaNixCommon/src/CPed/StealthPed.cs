@@ -31,8 +31,8 @@ namespace TelvaNix.Common.CPed
         /// </summary>
         public StealthPed(PedHash pedModel, CMath.Vector4 pos, float seeingRange, float hearingRange, float peripheralRange, bool isHighlyPerceptive, int relationGroup)
         {
-            handle = World.CreatePed(pedModel, new Vector3(pos.X, pos.Y, pos.Z), pos.H);
-            while (handle == null) Script.Wait(0);
+            // Creation is tried again each frame until it gives a ped, e.g. once the model loads.
+            while ((handle = World.CreatePed(pedModel, new Vector3(pos.X, pos.Y, pos.Z), pos.H)) == null) Script.Wait(0);
             SeeingRange = seeingRange;
             HearingRange = hearingRange;
             PeripheralRange = peripheralRange;

@@ -69,8 +69,7 @@ namespace TelvaNix.Common.CVehicle
             Intersection = 4,
             Eight = 8,
             /// <summary>
-            /// 0xC is Intersection | Eight, so a test against it matches a node that has either
-            /// bit.
+            /// 0xC is Intersection | Eight; it matches only a node that has both bits.
             /// </summary>
             SlowTraffic = 0xC,
             ThirtyTwo = 0x20,
@@ -79,10 +78,13 @@ namespace TelvaNix.Common.CVehicle
             BigIntersectionLeft = 512
         }
         /// <summary>
-        /// Shared across all callers; it holds the last road speed DriverSpeed applied, so many
-        /// drivers share one cached value.
+        /// The last road speed DriverSpeed applied, to any driver.
         /// </summary>
         public static float Speed = 0f;
+        /// <summary>
+        /// The road speed each driver last reached, by the driver's handle.
+        /// </summary>
+        static readonly Dictionary<int, float> DriverRoadSpeeds = new Dictionary<int, float>();
         #region Traffic mechanics
         #region Natives
         public static void SetVehicleDensityMultiplierThisFrame(float multiplier) => Function.Call(Hash.SET_VEHICLE_DENSITY_MULTIPLIER_THIS_FRAME, multiplier);
@@ -224,9 +226,12 @@ namespace TelvaNix.Common.CVehicle
             var veh = World.CreateVehicle(vehHash, pos, rot.Z);
             while (veh?.Exists() == false) Script.Wait(0);
             // Position and rotation are set again after creation, because creation only takes a
-            // heading.
-            veh.Position = pos;
-            veh.Rotation = rot;
+            // heading. A failed creation adds null to the list, as the other overloads do.
+            if (veh != null)
+            {
+                veh.Position = pos;
+                veh.Rotation = rot;
+            }
             thisList.Add(veh);
         }
 
@@ -335,13 +340,14 @@ namespace TelvaNix.Common.CVehicle
                 {
                     // The road is sampled one second ahead, at position plus velocity.
                     float RList = GetRoadSpeed(v.Position + v.Velocity);
-                    // Speeds are changed only when the road speed changes, not every frame.
-                    if (RList != Speed)
+                    // Speeds are changed only when this driver's road speed changes, not every frame.
+                    if (!DriverRoadSpeeds.TryGetValue(p.Handle, out float reached) || RList != reached)
                     {
                         float Val = 0.01f;
                         Speed = RList;
                         // When faster than the new limit, the speed is cut by only 0.01 times the
-                        // frame time, so it eases down slowly.
+                        // frame time, so it eases down slowly; the limit counts as reached only
+                        // once the vehicle is at or below it, so each call cuts it again until then.
                         if (v.Speed > Speed)
                         {
                             p.MaxDrivingSpeed = v.Speed - (Val * Game.LastFrameTime);
@@ -351,6 +357,7 @@ namespace TelvaNix.Common.CVehicle
                         {
                             p.MaxDrivingSpeed = Speed;
                             p.DrivingSpeed = Speed;
+                            DriverRoadSpeeds[p.Handle] = Speed;
                         }
                     }
                 }
@@ -370,7 +377,7 @@ namespace TelvaNix.Common.CVehicle
                 foreach (PathnodeFlags flag in Enum.GetValues(typeof(PathnodeFlags)).Cast<PathnodeFlags>())
                 {
                     int myvalue = (int)flag;
-                    if ((myvalue & id2) != 0)
+                    if ((myvalue & id2) == myvalue)
                     {
                         switch (flag)
                         {
@@ -386,7 +393,7 @@ namespace TelvaNix.Common.CVehicle
                             case PathnodeFlags.Eight:
                                 speed = 16f;
                                 break;
-                            // SlowTraffic is hit whenever bit 4 or 8 is set, and it comes after
+                            // SlowTraffic is hit when bits 4 and 8 are both set, and it comes after
                             // those in the loop, so it overrides them with 14.
                             case PathnodeFlags.SlowTraffic:
                                 speed = 14;

@@ -29,12 +29,13 @@ namespace TelvaNix.Common.XmlClasses
             // The type passed here must be the root type of the file; the list overload passes
             // List<T>, so the file's root must then be a list of T.
             XmlSerializer xmlser = new XmlSerializer(typeof(T));
-            // Reader is closed only when Deserialize returns, so a parse error leaves the file
-            // handle open.
-            StreamReader reader = new StreamReader(fileName);
-            // The "as" cast yields null rather than throwing if the result is not a T.
-            T result = xmlser.Deserialize(reader) as T;
-            reader.Close();
+            T result;
+            // The reader is closed even when Deserialize throws on a malformed file.
+            using (StreamReader reader = new StreamReader(fileName))
+            {
+                // The "as" cast yields null rather than throwing if the result is not a T.
+                result = xmlser.Deserialize(reader) as T;
+            }
 
             return result;
         }
@@ -67,9 +68,11 @@ namespace TelvaNix.Common.XmlClasses
             XmlSerializer ser = new XmlSerializer(typeof(T));
             // StreamWriter overwrites an existing file, so a save replaces the old contents rather
             // than appending.
-            StreamWriter writer = new StreamWriter(fileName);
-            ser.Serialize(writer, obj);
-            writer.Close();
+            // The writer is closed even when Serialize throws.
+            using (StreamWriter writer = new StreamWriter(fileName))
+            {
+                ser.Serialize(writer, obj);
+            }
         }
 
         #endregion
@@ -195,8 +198,10 @@ namespace TelvaNix.Common.XmlClasses
                 string rotZ = null;
                 string heading = null;
 
-                FileStream fs = new FileStream(FilePath, FileMode.Open, FileAccess.Read);
-                xmldoc.Load(fs);
+                using (FileStream fs = new FileStream(FilePath, FileMode.Open, FileAccess.Read))
+                {
+                    xmldoc.Load(fs);
+                }
                 // Every Placement element in the file is processed, whatever its depth.
                 xmlnode = xmldoc.GetElementsByTagName("Placement");
                 for (i = 0; i <= xmlnode.Count - 1; i++)
@@ -208,20 +213,20 @@ namespace TelvaNix.Common.XmlClasses
                     posX = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(0).InnerText.Trim();
                     posY = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(1).InnerText.Trim();
                     posZ = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(2).InnerText.Trim();
-                    // Parsing uses the current culture, so a file written with a different decimal
-                    // separator can throw here.
-                    float itz = (float)Math.Round(decimal.Parse(posZ),4);
+                    // Map files write numbers with a dot, so they are parsed with the invariant
+                    // culture, whatever the machine's decimal separator.
+                    float itz = (float)Math.Round(decimal.Parse(posZ, CultureInfo.InvariantCulture),4);
 
                     rotX = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(3).InnerText.Trim();
-                    decimal decimalValuerotx = decimal.Parse(rotX, System.Globalization.NumberStyles.Any); 
+                    decimal decimalValuerotx = decimal.Parse(rotX, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture); 
                     float idx = (float)Math.Round((decimal)decimalValuerotx, 4);
 
                     rotY = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(4).InnerText.Trim();
-                    decimal decimalValuerotyu = decimal.Parse(rotY, System.Globalization.NumberStyles.Any); 
+                    decimal decimalValuerotyu = decimal.Parse(rotY, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture); 
                     float itzy = (float)Math.Round((decimal)decimalValuerotyu, 4);
 
                     rotZ = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(5).InnerText.Trim();
-                    decimal decimalValuerotheaing = decimal.Parse(rotZ, System.Globalization.NumberStyles.Any);
+                    decimal decimalValuerotheaing = decimal.Parse(rotZ, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture);
                     float itx = (float)Math.Round((decimal)decimalValuerotheaing, 4);
 
                     // Drops the first two characters, which the hex parse below does not accept as
@@ -237,15 +242,15 @@ namespace TelvaNix.Common.XmlClasses
                         case "1":
                             // Peds are placed one unit lower than the stored Z, and rotZ serves as
                             // the heading.
-                            CPed.Peds.CreatePedAngledForList(NPCs, GTA5DEBUG.RequestModel2((Hash)mymodel), new GTA.Math.Vector3(float.Parse(posX), float.Parse(posY), itz - 1f), itx);
+                            CPed.Peds.CreatePedAngledForList(NPCs, GTA5DEBUG.RequestModel2((Hash)mymodel), new GTA.Math.Vector3(float.Parse(posX, CultureInfo.InvariantCulture), float.Parse(posY, CultureInfo.InvariantCulture), itz - 1f), itx);
                             break;
                         case "2":
                             // Vehicles take only rotZ as heading, so X and Y rotation from the
                             // file are ignored.
-                            CVehicle.Vehicles.CreateVehAngledForList(Vehs, GTA5DEBUG.RequestModel2((Hash)mymodel), new GTA.Math.Vector3(float.Parse(posX), float.Parse(posY), itz), itx);
+                            CVehicle.Vehicles.CreateVehAngledForList(Vehs, GTA5DEBUG.RequestModel2((Hash)mymodel), new GTA.Math.Vector3(float.Parse(posX, CultureInfo.InvariantCulture), float.Parse(posY, CultureInfo.InvariantCulture), itz), itx);
                             break;
                         case "3":
-                            CObject.Objects.CreatePropForList(Scenery, GTA5DEBUG.RequestModel2((Hash)mymodel), new GTA.Math.Vector3(float.Parse(posX), float.Parse(posY), itz), new GTA.Math.Vector3(idx, itzy, itx), false);
+                            CObject.Objects.CreatePropForList(Scenery, GTA5DEBUG.RequestModel2((Hash)mymodel), new GTA.Math.Vector3(float.Parse(posX, CultureInfo.InvariantCulture), float.Parse(posY, CultureInfo.InvariantCulture), itz), new GTA.Math.Vector3(idx, itzy, itx), false);
                             break;
                     }
                 }
