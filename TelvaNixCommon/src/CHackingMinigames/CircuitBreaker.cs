@@ -2206,10 +2206,10 @@ namespace TelvaNix.Common.CHackingMinigames
                             hackingData.i_WinScreenDelay = Game.GameTime;
                         }
 
-                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - 0.18830001f * hackingData.f_AspectRatioModifier, 0.6995f, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0f, 188, 49, 43, (int)hackingData.s_SnakeData.i_CoreLightOneColourA);
-                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.177F * hackingData.f_AspectRatioModifier), 0.6995F, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0F, 188, 49, 43, (int)hackingData.s_SnakeData.i_CoreLightTwoColourA);
-                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.166F * hackingData.f_AspectRatioModifier), 0.6995F, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0F, 188, 49, 43, (int)hackingData.s_SnakeData.i_CoreLightThreeColourA);
-                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.155F * hackingData.f_AspectRatioModifier), 0.6995F, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0F, 188, 49, 43, (int)hackingData.s_SnakeData.i_CoreLightFourColourA);
+                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - 0.18830001f * hackingData.f_AspectRatioModifier, 0.6995f, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0f, 188, 49, 43, hackingData.s_SnakeData.i_CoreLightOneColourA);
+                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.177F * hackingData.f_AspectRatioModifier), 0.6995F, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0F, 188, 49, 43, hackingData.s_SnakeData.i_CoreLightTwoColourA);
+                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.166F * hackingData.f_AspectRatioModifier), 0.6995F, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0F, 188, 49, 43, hackingData.s_SnakeData.i_CoreLightThreeColourA);
+                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.155F * hackingData.f_AspectRatioModifier), 0.6995F, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0F, 188, 49, 43, hackingData.s_SnakeData.i_CoreLightFourColourA);
                     }
                     else
                     {
@@ -2253,10 +2253,10 @@ namespace TelvaNix.Common.CHackingMinigames
                             Audios.PlaySoundFrontend(-1, "Beep_Red", "DLC_HEIST_HACKING_SNAKE_SOUNDS");
                             hackingData.i_WinScreenDelay = Game.GameTime;
                         }
-                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - 0.18830001f * hackingData.f_AspectRatioModifier, 0.6995f, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0f, 188, 49, 43, (int)hackingData.s_SnakeData.i_CoreLightOneColourA);
-                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.177F * hackingData.f_AspectRatioModifier), 0.6995F, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0F, 188, 49, 43, (int)hackingData.s_SnakeData.i_CoreLightTwoColourA);
-                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.166F * hackingData.f_AspectRatioModifier), 0.6995F, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0F, 188, 49, 43, (int)hackingData.s_SnakeData.i_CoreLightThreeColourA);
-                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.155F * hackingData.f_AspectRatioModifier), 0.6995F, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0F, 188, 49, 43, (int)hackingData.s_SnakeData.i_CoreLightFourColourA);
+                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - 0.18830001f * hackingData.f_AspectRatioModifier, 0.6995f, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0f, 188, 49, 43, hackingData.s_SnakeData.i_CoreLightOneColourA);
+                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.177F * hackingData.f_AspectRatioModifier), 0.6995F, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0F, 188, 49, 43, hackingData.s_SnakeData.i_CoreLightTwoColourA);
+                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.166F * hackingData.f_AspectRatioModifier), 0.6995F, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0F, 188, 49, 43, hackingData.s_SnakeData.i_CoreLightThreeColourA);
+                        Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.155F * hackingData.f_AspectRatioModifier), 0.6995F, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0F, 188, 49, 43, hackingData.s_SnakeData.i_CoreLightFourColourA);
 
                         // Half a second after the last light goes out, the green beep plays and
                         // the game moves on to the unlocked phase.
@@ -2442,7 +2442,7 @@ namespace TelvaNix.Common.CHackingMinigames
                         // on screen.
                         pixelWidthX = hackingData.s_SnakeData.f_SparkWidth * hackingData.f_CurrentAspectRatio;
                         hackingData.s_SnakeData.i_SparkAlpha = Maths.Round(hackingData.s_SnakeData.i_SparkAlpha - 255 * Maths.Timestep());
-                        Graphics.DrawSprite(CHackTD, "Spark", 0.5f - (0.5f - hackingData.s_SnakeData.f_CenterX) * hackingData.f_AspectRatioModifier, hackingData.s_SnakeData.f_CenterY, hackingData.s_SnakeData.f_SparkWidth * hackingData.f_AspectRatioModifier, pixelWidthX, hackingData.s_SnakeData.f_HeadRotation, 255, 255, 255, (int)hackingData.s_SnakeData.i_SparkAlpha);
+                        Graphics.DrawSprite(CHackTD, "Spark", 0.5f - (0.5f - hackingData.s_SnakeData.f_CenterX) * hackingData.f_AspectRatioModifier, hackingData.s_SnakeData.f_CenterY, hackingData.s_SnakeData.f_SparkWidth * hackingData.f_AspectRatioModifier, pixelWidthX, hackingData.s_SnakeData.f_HeadRotation, 255, 255, 255, hackingData.s_SnakeData.i_SparkAlpha);
                     }
                     if (hackingData.s_SnakeData.i_Alpha > 0)
                     {
@@ -3221,11 +3221,11 @@ namespace TelvaNix.Common.CHackingMinigames
                     f_TailHeight = 0.003f * hackingData.f_CurrentAspectRatio;
                     if (!BSC_KillScreen)
                     {
-                        Graphics.DrawSprite(CHackTD, "Tail", 0.5f - (0.5f - f_MidX) * hackingData.f_AspectRatioModifier, f_MidY, f_TailWidth * hackingData.f_AspectRatioModifier, f_TailHeight, f_TailRotation, 45, 203, 134, (int)hackingData.s_SnakeData.i_Alpha);
+                        Graphics.DrawSprite(CHackTD, "Tail", 0.5f - (0.5f - f_MidX) * hackingData.f_AspectRatioModifier, f_MidY, f_TailWidth * hackingData.f_AspectRatioModifier, f_TailHeight, f_TailRotation, 45, 203, 134, hackingData.s_SnakeData.i_Alpha);
                     }
                     else
                     {
-                        Graphics.DrawSprite(CHackTD, "Tail", 0.5f - (0.5f - f_MidX) * hackingData.f_AspectRatioModifier, f_MidY, f_TailWidth * hackingData.f_AspectRatioModifier, f_TailHeight, f_TailRotation, 188, 49, 43, (int)hackingData.s_SnakeData.i_Alpha);
+                        Graphics.DrawSprite(CHackTD, "Tail", 0.5f - (0.5f - f_MidX) * hackingData.f_AspectRatioModifier, f_MidY, f_TailWidth * hackingData.f_AspectRatioModifier, f_TailHeight, f_TailRotation, 188, 49, 43, hackingData.s_SnakeData.i_Alpha);
                     }
                 }
                 if (Maths.Absf(f_TestY1 - f_TestY2) > 0.001f)
@@ -3237,11 +3237,11 @@ namespace TelvaNix.Common.CHackingMinigames
                     f_TailHeight = Maths.Absf(f_TestY2 - f_TestY1) + 0.0015f * hackingData.f_CurrentAspectRatio;
                     if (!BSC_KillScreen)
                     {
-                        Graphics.DrawSprite(CHackTD, "Tail", 0.5f - (0.5f - f_MidX) * hackingData.f_AspectRatioModifier, f_MidY, f_TailWidth * hackingData.f_AspectRatioModifier, f_TailHeight, f_TailRotation, 45, 203, 134, (int)hackingData.s_SnakeData.i_Alpha);
+                        Graphics.DrawSprite(CHackTD, "Tail", 0.5f - (0.5f - f_MidX) * hackingData.f_AspectRatioModifier, f_MidY, f_TailWidth * hackingData.f_AspectRatioModifier, f_TailHeight, f_TailRotation, 45, 203, 134, hackingData.s_SnakeData.i_Alpha);
                     }
                     else
                     {
-                        Graphics.DrawSprite(CHackTD, "Tail", 0.5f - (0.5f - f_MidX) * hackingData.f_AspectRatioModifier, f_MidY, f_TailWidth * hackingData.f_AspectRatioModifier, f_TailHeight, f_TailRotation, 188, 49, 43, (int)hackingData.s_SnakeData.i_Alpha);
+                        Graphics.DrawSprite(CHackTD, "Tail", 0.5f - (0.5f - f_MidX) * hackingData.f_AspectRatioModifier, f_MidY, f_TailWidth * hackingData.f_AspectRatioModifier, f_TailHeight, f_TailRotation, 188, 49, 43, hackingData.s_SnakeData.i_Alpha);
                     }
                 }
                 // The head is tested against each segment with the segment's thickness widened by
@@ -3305,12 +3305,12 @@ namespace TelvaNix.Common.CHackingMinigames
             {
                 if (!BSC_RemoveHead)
                 {
-                    Graphics.DrawSprite(CHackTD, "Head", 0.5f - (0.5f - hackingData.s_SnakeData.f_CenterX) * hackingData.f_AspectRatioModifier, hackingData.s_SnakeData.f_CenterY, hackingData.s_SnakeData.f_Width * hackingData.f_AspectRatioModifier, hackingData.s_SnakeData.f_Height, hackingData.s_SnakeData.f_HeadRotation, 45, 203, 134, (int)hackingData.s_SnakeData.i_Alpha);
+                    Graphics.DrawSprite(CHackTD, "Head", 0.5f - (0.5f - hackingData.s_SnakeData.f_CenterX) * hackingData.f_AspectRatioModifier, hackingData.s_SnakeData.f_CenterY, hackingData.s_SnakeData.f_Width * hackingData.f_AspectRatioModifier, hackingData.s_SnakeData.f_Height, hackingData.s_SnakeData.f_HeadRotation, 45, 203, 134, hackingData.s_SnakeData.i_Alpha);
                 }
             }
             else
             {
-                Graphics.DrawSprite(CHackTD, "Head", 0.5f - (0.5f - hackingData.s_SnakeData.f_CenterX) * hackingData.f_AspectRatioModifier, hackingData.s_SnakeData.f_CenterY, hackingData.s_SnakeData.f_Width * hackingData.f_AspectRatioModifier, hackingData.s_SnakeData.f_Height, hackingData.s_SnakeData.f_HeadRotation, 188, 49, 43, (int)hackingData.s_SnakeData.i_Alpha);
+                Graphics.DrawSprite(CHackTD, "Head", 0.5f - (0.5f - hackingData.s_SnakeData.f_CenterX) * hackingData.f_AspectRatioModifier, hackingData.s_SnakeData.f_CenterY, hackingData.s_SnakeData.f_Width * hackingData.f_AspectRatioModifier, hackingData.s_SnakeData.f_Height, hackingData.s_SnakeData.f_HeadRotation, 188, 49, 43, hackingData.s_SnakeData.i_Alpha);
             }
 
             //Ports
@@ -3328,7 +3328,7 @@ namespace TelvaNix.Common.CHackingMinigames
                     }
                     // The alpha can go a little past 0 or 255 on the frame before it turns back.
                     // That value is passed to the sprite draw as it is.
-                    hackingData.s_SnakeData.i_StartPortLightColourA = Maths.Round(Maths.ToFloat((int)hackingData.s_SnakeData.i_StartPortLightColourA) - (Maths.ToFloat(port_pulse_speed)) * Maths.Timestep());
+                    hackingData.s_SnakeData.i_StartPortLightColourA = Maths.Round(Maths.ToFloat(hackingData.s_SnakeData.i_StartPortLightColourA) - (Maths.ToFloat(port_pulse_speed)) * Maths.Timestep());
                 }
                 else
                 {
@@ -3336,7 +3336,7 @@ namespace TelvaNix.Common.CHackingMinigames
                     {
                         BSC_PulseUp = false;
                     }
-                    hackingData.s_SnakeData.i_StartPortLightColourA = Maths.Round(Maths.ToFloat((int)hackingData.s_SnakeData.i_StartPortLightColourA) + (Maths.ToFloat(port_pulse_speed)) * Maths.Timestep());
+                    hackingData.s_SnakeData.i_StartPortLightColourA = Maths.Round(Maths.ToFloat(hackingData.s_SnakeData.i_StartPortLightColourA) + (Maths.ToFloat(port_pulse_speed)) * Maths.Timestep());
                 }
             }
             else
@@ -3348,7 +3348,7 @@ namespace TelvaNix.Common.CHackingMinigames
                     {
                         BSC_PulseUp = true;
                     }
-                    hackingData.s_SnakeData.i_EndPortLightColourA = Maths.Round(Maths.ToFloat((int)hackingData.s_SnakeData.i_EndPortLightColourA) - (Maths.ToFloat(port_pulse_speed)) * Maths.Timestep());
+                    hackingData.s_SnakeData.i_EndPortLightColourA = Maths.Round(Maths.ToFloat(hackingData.s_SnakeData.i_EndPortLightColourA) - (Maths.ToFloat(port_pulse_speed)) * Maths.Timestep());
                 }
                 else
                 {
@@ -3356,12 +3356,12 @@ namespace TelvaNix.Common.CHackingMinigames
                     {
                         BSC_PulseUp = false;
                     }
-                    hackingData.s_SnakeData.i_EndPortLightColourA = Maths.Round(Maths.ToFloat((int)hackingData.s_SnakeData.i_EndPortLightColourA) + (Maths.ToFloat(port_pulse_speed)) * Maths.Timestep());
+                    hackingData.s_SnakeData.i_EndPortLightColourA = Maths.Round(Maths.ToFloat(hackingData.s_SnakeData.i_EndPortLightColourA) + (Maths.ToFloat(port_pulse_speed)) * Maths.Timestep());
                 }
             }
 
-            Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.5f - f_PortLightStartPortX) * hackingData.f_AspectRatioModifier, f_PortLightStartPortY, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0.0f, 45, 203, 134, (int)hackingData.s_SnakeData.i_StartPortLightColourA);
-            Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.5f - f_PortLightStartPortBackX) * hackingData.f_AspectRatioModifier, f_PortLightStartPortBackY, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0, 45, 203, 134, (int)hackingData.s_SnakeData.i_StartPortLightColourA);
+            Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.5f - f_PortLightStartPortX) * hackingData.f_AspectRatioModifier, f_PortLightStartPortY, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0.0f, 45, 203, 134, hackingData.s_SnakeData.i_StartPortLightColourA);
+            Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.5f - f_PortLightStartPortBackX) * hackingData.f_AspectRatioModifier, f_PortLightStartPortBackY, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0, 45, 203, 134, hackingData.s_SnakeData.i_StartPortLightColourA);
             // Half a second after the goal, the exit lights turn solid green.
             if (BSC_LevelPassed && Game.GameTime - hackingData.i_CircuitPassedLevelTimer > 500)
             {
@@ -3370,8 +3370,8 @@ namespace TelvaNix.Common.CHackingMinigames
             }
             else
             {
-                Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.5f - f_PortLightEndPortCompleteX) * hackingData.f_AspectRatioModifier, f_PortLightEndPortCompleteY, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0, 188, 49, 43, (int)hackingData.s_SnakeData.i_EndPortLightColourA);
-                Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.5f - f_PortLightEndPortX) * hackingData.f_AspectRatioModifier, f_PortLightEndPortY, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0, 188, 49, 43, (int)hackingData.s_SnakeData.i_EndPortLightColourA);
+                Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.5f - f_PortLightEndPortCompleteX) * hackingData.f_AspectRatioModifier, f_PortLightEndPortCompleteY, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0, 188, 49, 43, hackingData.s_SnakeData.i_EndPortLightColourA);
+                Graphics.DrawSprite(CHackTD, "Light", 0.5f - (0.5f - f_PortLightEndPortX) * hackingData.f_AspectRatioModifier, f_PortLightEndPortY, pixelWidthX * hackingData.f_AspectRatioModifier, pixelWidthY, 0, 188, 49, 43, hackingData.s_SnakeData.i_EndPortLightColourA);
             }
         }
     }
