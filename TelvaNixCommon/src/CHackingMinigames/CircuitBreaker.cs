@@ -658,7 +658,7 @@ namespace TelvaNix.Common.CHackingMinigames
                 if(hackingData.e_CircuitHackingMinigameState > CircuitHackingMinigameState.CHMS_LAUNCHING)
                 {
                     HudHandler.HideHudAndRadarThisFrame();
-                    Graphics.SetScriptGfxDrawOrder(1);
+                    Graphics.SetScriptGfxDrawOrder(GFX_ORDER_BEFORE_HUD);
                 }
             }
         }
