@@ -2502,9 +2502,9 @@ namespace TelvaNix.Common.CHackingMinigames
         /// Thin wrapper around the pad rumble for control group 2. Callers pass a duration then a
         /// strength, e.g. (1000, 100) on a crash.
         /// </summary>
-        public void ShakePad(int iParam0, int iParam1)
+        public void ShakePad(int duration, int frequency)
         {
-            Pads.SetControlShake(2, iParam0, iParam1);
+            Pads.SetControlShake(2, duration, frequency);
         }
 
         #region Compression
