@@ -2515,9 +2515,9 @@ namespace TelvaNix.Common.CHackingMinigames
         /// </summary>
         public float FLOAT_COMPRESSION_PACK(float f_InputX, float f_InputY, int i_Precision)
         {
-            float i_FloorX = Maths.ToFloat(Maths.Floor(f_InputX * (i_Precision - 1)));
-            float i_FloorY = Maths.ToFloat(Maths.Floor(f_InputY * (i_Precision - 1)));
-            return (i_FloorX * i_Precision + i_FloorY);
+            float f_FloorX = Maths.ToFloat(Maths.Floor(f_InputX * (i_Precision - 1)));
+            float f_FloorY = Maths.ToFloat(Maths.Floor(f_InputY * (i_Precision - 1)));
+            return (f_FloorX * i_Precision + f_FloorY);
         }
         #endregion
 
