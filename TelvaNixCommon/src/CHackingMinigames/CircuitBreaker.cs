@@ -2751,7 +2751,7 @@ namespace TelvaNix.Common.CHackingMinigames
             }
             if (BSC_MoveHead)
             {
-                int i_temporaryDirection = hackingData.s_SnakeData.i_Direction;
+                int i_PreviousDirection = hackingData.s_SnakeData.i_Direction;
                 float f_Lx = 0.0f;
                 float f_Ly = 0.0f;
                 // Raw stick axes 218 and 219, from -1 to 1. A turn needs the stick pushed more
@@ -2840,7 +2840,7 @@ namespace TelvaNix.Common.CHackingMinigames
                 }
                 // A corner is stored only on the frame the direction changes. The segment being
                 // drawn runs from the last stored corner to the live head.
-                if (i_temporaryDirection != hackingData.s_SnakeData.i_Direction)
+                if (i_PreviousDirection != hackingData.s_SnakeData.i_Direction)
                 {
                     // The buffer is full. Every corner moves down one slot, dropping the oldest,
                     // and the newest corner goes into slot 59. i_TailIndex stays at 60.
