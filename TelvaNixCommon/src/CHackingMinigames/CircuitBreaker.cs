@@ -2437,12 +2437,12 @@ namespace TelvaNix.Common.CHackingMinigames
                     if (!(hackingData.s_SnakeData.i_SparkAlpha < 15))
                     {
                         hackingData.s_SnakeData.f_SparkWidth += 0.050f * Maths.Timestep();
-                        float pixelWidthX = 0.0f;
+                        float f_SparkHeight = 0.0f;
                         // The spark height is its width times the aspect ratio, so it stays square
                         // on screen.
-                        pixelWidthX = hackingData.s_SnakeData.f_SparkWidth * hackingData.f_CurrentAspectRatio;
+                        f_SparkHeight = hackingData.s_SnakeData.f_SparkWidth * hackingData.f_CurrentAspectRatio;
                         hackingData.s_SnakeData.i_SparkAlpha = Maths.Round(hackingData.s_SnakeData.i_SparkAlpha - 255 * Maths.Timestep());
-                        Graphics.DrawSprite(CHackTD, "Spark", 0.5f - (0.5f - hackingData.s_SnakeData.f_CenterX) * hackingData.f_AspectRatioModifier, hackingData.s_SnakeData.f_CenterY, hackingData.s_SnakeData.f_SparkWidth * hackingData.f_AspectRatioModifier, pixelWidthX, hackingData.s_SnakeData.f_HeadRotation, 255, 255, 255, hackingData.s_SnakeData.i_SparkAlpha);
+                        Graphics.DrawSprite(CHackTD, "Spark", 0.5f - (0.5f - hackingData.s_SnakeData.f_CenterX) * hackingData.f_AspectRatioModifier, hackingData.s_SnakeData.f_CenterY, hackingData.s_SnakeData.f_SparkWidth * hackingData.f_AspectRatioModifier, f_SparkHeight, hackingData.s_SnakeData.f_HeadRotation, 255, 255, 255, hackingData.s_SnakeData.i_SparkAlpha);
                     }
                     if (hackingData.s_SnakeData.i_Alpha > 0)
                     {
