@@ -183,8 +183,8 @@ namespace TelvaNix.Common.CHackingMinigames
         {
             // This blocks the calling script for the given number of milliseconds of game time and
             // draws every frame. A time of zero or less returns at once.
-            int timeGet = Game.GameTime + time;
-            while (Game.GameTime < timeGet)
+            int endTime = Game.GameTime + time;
+            while (Game.GameTime < endTime)
             {
                 if (Scaleforms.HasScaleformMovieLoaded(ScaleID))
                 {
