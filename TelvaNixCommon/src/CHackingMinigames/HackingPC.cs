@@ -241,10 +241,10 @@ namespace TelvaNix.Common.CHackingMinigames
                         // step is applied, so movement speed does not depend on frame rate. For a
                         // stick value of 0.5: Floor(63.5) = 63, then 63 * 8 * Timestep() pixels
                         // are moved this frame.
-                        int testx = Maths.Floor(rsValueLeftX * 127f);
-                        int testy = Maths.Floor(rsValueLeftY * 127f);
-                        float rX = Maths.ToFloat(testx) * 8f * Maths.Timestep();
-                        float rY = Maths.ToFloat(testy) * 8f * Maths.Timestep();
+                        int scaledX = Maths.Floor(rsValueLeftX * 127f);
+                        int scaledY = Maths.Floor(rsValueLeftY * 127f);
+                        float rX = Maths.ToFloat(scaledX) * 8f * Maths.Timestep();
+                        float rY = Maths.ToFloat(scaledY) * 8f * Maths.Timestep();
                         this.MoveCursor(rX, rY);
 
                     }
