@@ -824,26 +824,26 @@ namespace TelvaNix.Common.CHackingMinigames
                             this.CloseApp();
                             this.HackLives = 3;
                             Scaleforms.CallFunction(this.ScaleID, "SET_LIVES", this.HackLives);
-                            // The flag is true when every required hack is won: the single hack
+                            // allHacksWon is true when every required hack is won: the single hack
                             // for BruteForce and HackConnect, and both hacks for Both.
-                            bool flag = false;
+                            bool allHacksWon = false;
                             switch (this.Hacktype)
                             {
                                 case HackTypes.BruteForce:
                                 case HackTypes.HackConnect:
-                                    flag = true;
+                                    allHacksWon = true;
                                     break;
                                 case HackTypes.Both:
                                     if (this.HackConnect && this.BruteForce)
                                     {
-                                        flag = true;
+                                        allHacksWon = true;
                                     }
                                     break;
                             }
                             // With downloading enabled, finishing the required hacks opens the
                             // download screen instead of setting HackComplete. HackComplete is
                             // then set from state 103.
-                            if (flag && this.DownloadData)
+                            if (allHacksWon && this.DownloadData)
                             {
                                 this.OpenDownload(true);
                             }
