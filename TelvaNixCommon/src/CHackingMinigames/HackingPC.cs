@@ -874,11 +874,11 @@ namespace TelvaNix.Common.CHackingMinigames
                     // LoadTimer is only created by the program 93 click, which is also the only
                     // place that sets state 102.
                     this.LoadTimer.Update(1f);
-                    var time3 = TimeSpan.FromMilliseconds(this.LoadTimer.Counter);
+                    var loadTime = TimeSpan.FromMilliseconds(this.LoadTimer.Counter);
                     // The download counts as finished only when both the seconds part and the
                     // milliseconds part of the remaining time are below one. The finish sound then
                     // plays and the state moves to 103, which waits for any key.
-                    if (time3.Seconds < 1f && time3.Milliseconds < 1f)
+                    if (loadTime.Seconds < 1f && loadTime.Milliseconds < 1f)
                     {
                         if (!Audios.HasSoundFinished(this.IPSID))
                         {
@@ -896,8 +896,8 @@ namespace TelvaNix.Common.CHackingMinigames
                         // DownloadTimeInterval, using integer division. With an interval of 11 and
                         // 8 seconds left, (11 - 8) * 100 / 11 = 27. DownloadTimeInterval is kept
                         // apart from DownloadTime, so changing one does not change the other.
-                        this.SetLoadingProgress((this.DownloadTimeInterval - time3.Seconds) * 100 / this.DownloadTimeInterval, true);
-                        this.SetLoadingTime(time3.Seconds, "Time remaining");
+                        this.SetLoadingProgress((this.DownloadTimeInterval - loadTime.Seconds) * 100 / this.DownloadTimeInterval, true);
+                        this.SetLoadingTime(loadTime.Seconds, "Time remaining");
                     }
                     break;
                 case 103:
