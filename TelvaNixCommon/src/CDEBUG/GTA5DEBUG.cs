@@ -198,32 +198,32 @@ namespace TelvaNix.Common.CDEBUG
 
         public static void FindObjectModel(float distance)
         {
-            Prop[] Objects3 = World.GetNearbyProps(Game.Player.Character.Position, distance);
-            foreach (var PedObject in Objects3)
+            Prop[] props = World.GetNearbyProps(Game.Player.Character.Position, distance);
+            foreach (var prop in props)
             {
                 // Scale is 0.35 by 0.35 by 35, so each sphere becomes a tall column that stays
                 // visible above props. It is redrawn every call, so this must run once per frame.
-                World.DrawMarker(MarkerType.DebugSphere, PedObject.Position, Vector3.Zero, Vector3.Zero, new Vector3(0.35f, 0.35f, 35f), Color.LightBlue);
+                World.DrawMarker(MarkerType.DebugSphere, prop.Position, Vector3.Zero, Vector3.Zero, new Vector3(0.35f, 0.35f, 35f), Color.LightBlue);
                 // This is checked inside the loop, so one press shows one notification per nearby
                 // prop.
                 if (Game.IsControlJustPressed(GTA.Control.VehicleDuck))
                 {
-                    GTA.UI.Notification.Show("P.Model" + PedObject.Model.Hash.ToString());
+                    GTA.UI.Notification.Show("P.Model" + prop.Model.Hash.ToString());
                 }
             }
         }
 
         public static void FindObjectPos(float distance)
         {
-            Prop[] Objects3 = World.GetNearbyProps(Game.Player.Character.Position, distance);
-            foreach (var PedObject in Objects3)
+            Prop[] props = World.GetNearbyProps(Game.Player.Character.Position, distance);
+            foreach (var prop in props)
             {
-                World.DrawMarker(MarkerType.DebugSphere, PedObject.Position, Vector3.Zero, Vector3.Zero, new Vector3(0.35f, 0.35f, 35f), Color.LightBlue);
+                World.DrawMarker(MarkerType.DebugSphere, prop.Position, Vector3.Zero, Vector3.Zero, new Vector3(0.35f, 0.35f, 35f), Color.LightBlue);
                 if (Game.IsControlJustPressed(GTA.Control.VehicleDuck))
                 {
                     // The text prefix says "P.Model", but it is followed by the position, not the
                     // model.
-                    GTA.UI.Notification.Show("P.Model" + PedObject.Position.ToString());
+                    GTA.UI.Notification.Show("P.Model" + prop.Position.ToString());
                 }
             }
         }
@@ -531,29 +531,29 @@ namespace TelvaNix.Common.CDEBUG
                 if (e.KeyCode == Keys.L)
                 {
                     //get entity to copy
-                    RaycastResult EntityCopiier = World.GetCrosshairCoordinates();
-                    if (EntityCopiier.HitEntity != null)
+                    RaycastResult aimedAt = World.GetCrosshairCoordinates();
+                    if (aimedAt.HitEntity != null)
                     {
                         GTA.UI.Screen.ShowSubtitle("you are aiming at an entity");
 
                         // Entity type 1 is a ped, 2 is a vehicle and 3 is an object; each branch
                         // formats a different constructor snippet.
-                        if (Function.Call<int>(Hash.GET_ENTITY_TYPE, EntityCopiier.HitEntity) == 2)
+                        if (Function.Call<int>(Hash.GET_ENTITY_TYPE, aimedAt.HitEntity) == 2)
                         {
-                            CopyToClipboard(string.Format("(VehicleHash){0}, new Vector3({1}f, {2}f, {3}f - 1f ), {4}f", EntityCopiier.HitEntity.Model, EntityCopiier.HitEntity.Position.X, EntityCopiier.HitEntity.Position.Y, EntityCopiier.HitEntity.Position.Z, EntityCopiier.HitEntity.Rotation.Z));
+                            CopyToClipboard(string.Format("(VehicleHash){0}, new Vector3({1}f, {2}f, {3}f - 1f ), {4}f", aimedAt.HitEntity.Model, aimedAt.HitEntity.Position.X, aimedAt.HitEntity.Position.Y, aimedAt.HitEntity.Position.Z, aimedAt.HitEntity.Rotation.Z));
                         }
 
-                        if (Function.Call<int>(Hash.GET_ENTITY_TYPE, EntityCopiier.HitEntity) == 3)
+                        if (Function.Call<int>(Hash.GET_ENTITY_TYPE, aimedAt.HitEntity) == 3)
                         {
                             // Objects use Model.GetHashCode(), which gives the integer hash to
                             // match the RequestModel(int) overload. Their Z is not lowered, and
                             // all three rotation axes are copied.
-                            CopyToClipboard(string.Format("GTA5DEBUG.RequestModel({0}), new Vector3({1}f, {2}f, {3}f ), new Vector3({4}f, {5}f, {6}f)", EntityCopiier.HitEntity.Model.GetHashCode(), EntityCopiier.HitEntity.Position.X, EntityCopiier.HitEntity.Position.Y, EntityCopiier.HitEntity.Position.Z, EntityCopiier.HitEntity.Rotation.X, EntityCopiier.HitEntity.Rotation.Y, EntityCopiier.HitEntity.Rotation.Z));
+                            CopyToClipboard(string.Format("GTA5DEBUG.RequestModel({0}), new Vector3({1}f, {2}f, {3}f ), new Vector3({4}f, {5}f, {6}f)", aimedAt.HitEntity.Model.GetHashCode(), aimedAt.HitEntity.Position.X, aimedAt.HitEntity.Position.Y, aimedAt.HitEntity.Position.Z, aimedAt.HitEntity.Rotation.X, aimedAt.HitEntity.Rotation.Y, aimedAt.HitEntity.Rotation.Z));
                         }
 
-                        if (Function.Call<int>(Hash.GET_ENTITY_TYPE, EntityCopiier.HitEntity) == 1)
+                        if (Function.Call<int>(Hash.GET_ENTITY_TYPE, aimedAt.HitEntity) == 1)
                         {
-                            CopyToClipboard(string.Format("(PedHash){0}, new Vector3({1}f, {2}f, {3}f - 1f), {4}f", EntityCopiier.HitEntity.Model, EntityCopiier.HitEntity.Position.X, EntityCopiier.HitEntity.Position.Y, EntityCopiier.HitEntity.Position.Z, EntityCopiier.HitEntity.Rotation.Z));
+                            CopyToClipboard(string.Format("(PedHash){0}, new Vector3({1}f, {2}f, {3}f - 1f), {4}f", aimedAt.HitEntity.Model, aimedAt.HitEntity.Position.X, aimedAt.HitEntity.Position.Y, aimedAt.HitEntity.Position.Z, aimedAt.HitEntity.Rotation.Z));
                         }
                     }
                 }
