@@ -218,16 +218,13 @@ namespace TelvaNix.Common.XmlClasses
                     float itz = (float)Math.Round(decimal.Parse(posZ, CultureInfo.InvariantCulture),4);
 
                     rotX = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(3).InnerText.Trim();
-                    decimal decimalValuerotx = decimal.Parse(rotX, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture); 
-                    float idx = (float)Math.Round((decimal)decimalValuerotx, 4);
+                    float idx = (float)Math.Round(decimal.Parse(rotX, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture), 4);
 
                     rotY = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(4).InnerText.Trim();
-                    decimal decimalValuerotyu = decimal.Parse(rotY, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture); 
-                    float itzy = (float)Math.Round((decimal)decimalValuerotyu, 4);
+                    float itzy = (float)Math.Round(decimal.Parse(rotY, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture), 4);
 
                     rotZ = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(5).InnerText.Trim();
-                    decimal decimalValuerotheaing = decimal.Parse(rotZ, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture);
-                    float itx = (float)Math.Round((decimal)decimalValuerotheaing, 4);
+                    float itx = (float)Math.Round(decimal.Parse(rotZ, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture), 4);
 
                     // Drops the first two characters, which the hex parse below does not accept as
                     // a prefix, e.g. "0x1A2B" becomes "1A2B".
