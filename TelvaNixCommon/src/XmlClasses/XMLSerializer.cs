@@ -215,16 +215,16 @@ namespace TelvaNix.Common.XmlClasses
                     posZ = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(2).InnerText.Trim();
                     // Map files write numbers with a dot, so they are parsed with the invariant
                     // culture, whatever the machine's decimal separator.
-                    float itz = (float)Math.Round(decimal.Parse(posZ, CultureInfo.InvariantCulture),4);
+                    float roundedPosZ = (float)Math.Round(decimal.Parse(posZ, CultureInfo.InvariantCulture),4);
 
                     rotX = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(3).InnerText.Trim();
-                    float idx = (float)Math.Round(decimal.Parse(rotX, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture), 4);
+                    float roundedRotX = (float)Math.Round(decimal.Parse(rotX, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture), 4);
 
                     rotY = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(4).InnerText.Trim();
-                    float itzy = (float)Math.Round(decimal.Parse(rotY, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture), 4);
+                    float roundedRotY = (float)Math.Round(decimal.Parse(rotY, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture), 4);
 
                     rotZ = xmlnode[i].ChildNodes.Item(21).ChildNodes.Item(5).InnerText.Trim();
-                    float itx = (float)Math.Round(decimal.Parse(rotZ, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture), 4);
+                    float roundedRotZ = (float)Math.Round(decimal.Parse(rotZ, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture), 4);
 
                     // Drops the first two characters, which the hex parse below does not accept as
                     // a prefix, e.g. "0x1A2B" becomes "1A2B".
@@ -239,15 +239,15 @@ namespace TelvaNix.Common.XmlClasses
                         case "1":
                             // Peds are placed one unit lower than the stored Z, and rotZ serves as
                             // the heading.
-                            CPed.Peds.CreatePedAngledForList(NPCs, GTA5DEBUG.RequestModel2((Hash)mymodel), new GTA.Math.Vector3(float.Parse(posX, CultureInfo.InvariantCulture), float.Parse(posY, CultureInfo.InvariantCulture), itz - 1f), itx);
+                            CPed.Peds.CreatePedAngledForList(NPCs, GTA5DEBUG.RequestModel2((Hash)mymodel), new GTA.Math.Vector3(float.Parse(posX, CultureInfo.InvariantCulture), float.Parse(posY, CultureInfo.InvariantCulture), roundedPosZ - 1f), roundedRotZ);
                             break;
                         case "2":
                             // Vehicles take only rotZ as heading, so X and Y rotation from the
                             // file are ignored.
-                            CVehicle.Vehicles.CreateVehAngledForList(Vehs, GTA5DEBUG.RequestModel2((Hash)mymodel), new GTA.Math.Vector3(float.Parse(posX, CultureInfo.InvariantCulture), float.Parse(posY, CultureInfo.InvariantCulture), itz), itx);
+                            CVehicle.Vehicles.CreateVehAngledForList(Vehs, GTA5DEBUG.RequestModel2((Hash)mymodel), new GTA.Math.Vector3(float.Parse(posX, CultureInfo.InvariantCulture), float.Parse(posY, CultureInfo.InvariantCulture), roundedPosZ), roundedRotZ);
                             break;
                         case "3":
-                            CObject.Objects.CreatePropForList(Scenery, GTA5DEBUG.RequestModel2((Hash)mymodel), new GTA.Math.Vector3(float.Parse(posX, CultureInfo.InvariantCulture), float.Parse(posY, CultureInfo.InvariantCulture), itz), new GTA.Math.Vector3(idx, itzy, itx), false);
+                            CObject.Objects.CreatePropForList(Scenery, GTA5DEBUG.RequestModel2((Hash)mymodel), new GTA.Math.Vector3(float.Parse(posX, CultureInfo.InvariantCulture), float.Parse(posY, CultureInfo.InvariantCulture), roundedPosZ), new GTA.Math.Vector3(roundedRotX, roundedRotY, roundedRotZ), false);
                             break;
                     }
                 }
