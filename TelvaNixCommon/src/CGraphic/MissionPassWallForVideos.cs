@@ -11,26 +11,26 @@ namespace TelvaNix.Common.CGraphic
         /// </summary>
         public static unsafe void MissionPass(string title, string header)
         {
-            int uiHandle = 0;
-            int uiHandle2 = 0;
-            int uiHandle3 = 0;
+            int backgroundHandle = 0;
+            int foregroundHandle = 0;
+            int mainHandle = 0;
 
             GTA.Script.Yield();
 
-            uiHandle = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "MP_CELEBRATION_BG");
+            backgroundHandle = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "MP_CELEBRATION_BG");
             // This has no timeout. It waits frame by frame, and all three movies must be loaded
             // before any wall method is sent.
-            while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, uiHandle))
+            while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, backgroundHandle))
                 GTA.Script.Wait(0);
 
-            uiHandle2 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "MP_CELEBRATION_FG");
+            foregroundHandle = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "MP_CELEBRATION_FG");
 
-            while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, uiHandle2))
+            while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, foregroundHandle))
                 GTA.Script.Wait(0);
 
-            uiHandle3 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "MP_CELEBRATION");
+            mainHandle = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "MP_CELEBRATION");
 
-            while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, uiHandle3))
+            while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, mainHandle))
                 GTA.Script.Wait(0);
 
             Graphics.AnimpostfxStopAll();
@@ -46,28 +46,28 @@ namespace TelvaNix.Common.CGraphic
             GTA.Script.Wait(500);
 
             // Clears any wall already built under this id before a new one is created.
-            Scaleforms.CallFunction(uiHandle, "CLEANUP", "CELEB_MISSION");
-            Scaleforms.CallFunction(uiHandle2, "CLEANUP", "CELEB_MISSION");
-            Scaleforms.CallFunction(uiHandle3, "CLEANUP", "CELEB_MISSION");
+            Scaleforms.CallFunction(backgroundHandle, "CLEANUP", "CELEB_MISSION");
+            Scaleforms.CallFunction(foregroundHandle, "CLEANUP", "CELEB_MISSION");
+            Scaleforms.CallFunction(mainHandle, "CLEANUP", "CELEB_MISSION");
 
-            Scaleforms.CallFunction(uiHandle, "CREATE_STAT_WALL", "CELEB_MISSION", "HUD_COLOUR_BLACK");
-            Scaleforms.CallFunction(uiHandle2, "CREATE_STAT_WALL", "CELEB_MISSION", "HUD_COLOUR_BLACK");
-            Scaleforms.CallFunction(uiHandle3, "CREATE_STAT_WALL", "CELEB_MISSION", "HUD_COLOUR_BLACK");
+            Scaleforms.CallFunction(backgroundHandle, "CREATE_STAT_WALL", "CELEB_MISSION", "HUD_COLOUR_BLACK");
+            Scaleforms.CallFunction(foregroundHandle, "CREATE_STAT_WALL", "CELEB_MISSION", "HUD_COLOUR_BLACK");
+            Scaleforms.CallFunction(mainHandle, "CREATE_STAT_WALL", "CELEB_MISSION", "HUD_COLOUR_BLACK");
 
-            Scaleforms.CallFunction(uiHandle, "ADD_MISSION_RESULT_TO_WALL", "CELEB_MISSION", title, header, "", true, true, true);
-            Scaleforms.CallFunction(uiHandle2, "ADD_MISSION_RESULT_TO_WALL", "CELEB_MISSION", title, header, "", true, true, true);
-            Scaleforms.CallFunction(uiHandle3, "ADD_MISSION_RESULT_TO_WALL", "CELEB_MISSION", title, header, "", true, true, true);
+            Scaleforms.CallFunction(backgroundHandle, "ADD_MISSION_RESULT_TO_WALL", "CELEB_MISSION", title, header, "", true, true, true);
+            Scaleforms.CallFunction(foregroundHandle, "ADD_MISSION_RESULT_TO_WALL", "CELEB_MISSION", title, header, "", true, true, true);
+            Scaleforms.CallFunction(mainHandle, "ADD_MISSION_RESULT_TO_WALL", "CELEB_MISSION", title, header, "", true, true, true);
 
-            Scaleforms.CallFunction(uiHandle, "ADD_BACKGROUND_TO_WALL", "CELEB_MISSION", 75, 0);
-            Scaleforms.CallFunction(uiHandle2, "ADD_BACKGROUND_TO_WALL", "CELEB_MISSION", 75, 0);
-            Scaleforms.CallFunction(uiHandle3, "ADD_BACKGROUND_TO_WALL", "CELEB_MISSION", 75, 0);
+            Scaleforms.CallFunction(backgroundHandle, "ADD_BACKGROUND_TO_WALL", "CELEB_MISSION", 75, 0);
+            Scaleforms.CallFunction(foregroundHandle, "ADD_BACKGROUND_TO_WALL", "CELEB_MISSION", 75, 0);
+            Scaleforms.CallFunction(mainHandle, "ADD_BACKGROUND_TO_WALL", "CELEB_MISSION", 75, 0);
 
-            Scaleforms.CallFunction(uiHandle, "SHOW_STAT_WALL", "CELEB_MISSION");
-            Scaleforms.CallFunction(uiHandle2, "SHOW_STAT_WALL", "CELEB_MISSION");
-            Scaleforms.CallFunction(uiHandle3, "SHOW_STAT_WALL", "CELEB_MISSION");
+            Scaleforms.CallFunction(backgroundHandle, "SHOW_STAT_WALL", "CELEB_MISSION");
+            Scaleforms.CallFunction(foregroundHandle, "SHOW_STAT_WALL", "CELEB_MISSION");
+            Scaleforms.CallFunction(mainHandle, "SHOW_STAT_WALL", "CELEB_MISSION");
 
             // The duration is read from the background movie alone and is used for all three.
-            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, uiHandle, "GET_TOTAL_WALL_DURATION");
+            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, backgroundHandle, "GET_TOTAL_WALL_DURATION");
             int animDuration = Function.Call<int>(Hash.END_SCALEFORM_MOVIE_METHOD_RETURN_VALUE);
             int showTimeLeft = 0;
 
@@ -80,8 +80,8 @@ namespace TelvaNix.Common.CGraphic
                 Graphics.DrawRect(0.5f, 0.5f, 1f, 1f, 0, 255, 0, 255, false);
                 // The background movie is drawn masked by the foreground movie, and the main movie
                 // is drawn on top.
-                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN_MASKED, uiHandle, uiHandle2, 255, 255, 255, 255);
-                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN, uiHandle3, 255, 255, 255, 255, 0);
+                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN_MASKED, backgroundHandle, foregroundHandle, 255, 255, 255, 255);
+                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN, mainHandle, 255, 255, 255, 255, 0);
                 GTA.Script.Wait(0);
             }
 
@@ -95,8 +95,8 @@ namespace TelvaNix.Common.CGraphic
             while (GTA.Game.GameTime < wallClock)
             {
                 Graphics.DrawRect(0.5f, 0.5f, 1f, 1f, 0, 255, 0, 255, false);
-                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN_MASKED, uiHandle, uiHandle2, 255, 255, 255, 255);
-                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN, uiHandle3, 255, 255, 255, 255, 0);
+                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN_MASKED, backgroundHandle, foregroundHandle, 255, 255, 255, 255);
+                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN, mainHandle, 255, 255, 255, 255, 0);
                 GTA.Script.Wait(0);
             }
 
@@ -104,9 +104,9 @@ namespace TelvaNix.Common.CGraphic
             // and radar come back. The movie release native takes each handle by pointer.
             Graphics.AnimpostfxStopAll();
             HudHandler.HudandRadar(true, true);
-            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &uiHandle);
-            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &uiHandle2);
-            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &uiHandle3);
+            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &backgroundHandle);
+            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &foregroundHandle);
+            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &mainHandle);
             Audios.StopAudioScenes();
 
         }
