@@ -68,12 +68,12 @@ namespace TelvaNix.Common.CGraphic
 
             // The duration is read from the background movie alone and is used for all three.
             Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, backgroundHandle, "GET_TOTAL_WALL_DURATION");
-            int animDuration = Function.Call<int>(Hash.END_SCALEFORM_MOVIE_METHOD_RETURN_VALUE);
+            int durationTicket = Function.Call<int>(Hash.END_SCALEFORM_MOVIE_METHOD_RETURN_VALUE);
             int showTimeLeft = 0;
 
             // The return value arrives on a later frame, so the wall is drawn while polling, or
             // the screen would go blank until the duration is known.
-            while (!Function.Call<bool>(Hash.IS_SCALEFORM_MOVIE_METHOD_RETURN_VALUE_READY, animDuration))
+            while (!Function.Call<bool>(Hash.IS_SCALEFORM_MOVIE_METHOD_RETURN_VALUE_READY, durationTicket))
             {
                 // Draw calls last one frame only, so the green backdrop and all three movies are
                 // redrawn on every pass.
@@ -85,7 +85,7 @@ namespace TelvaNix.Common.CGraphic
                 GTA.Script.Wait(0);
             }
 
-            showTimeLeft = Scaleforms.GetScaleformMovieMethodReturnValueInt(animDuration);
+            showTimeLeft = Scaleforms.GetScaleformMovieMethodReturnValueInt(durationTicket);
 
             // This is an absolute deadline in game time. For example, a duration of 5000 at
             // GameTime 120000 keeps drawing until 125000.
