@@ -76,9 +76,7 @@ namespace TelvaNix.Common.CGraphic
 
         public void AddShardChunk(string label, string value)
         {
-            ShardChunk _shardChunk = new ShardChunk(label, value);
-
-            ShardChunks.Add(_shardChunk);
+            ShardChunks.Add(new ShardChunk(label, value));
         }
 
         /// <summary>
