@@ -300,7 +300,7 @@ namespace TelvaNix.Common.CGraphic
 
                 }
                 // The label is drawn at x 0.45 and the value at x 0.55, both on the same labelY.
-                Function.Call(unchecked((Hash)(-3674552073055540649L)), 0.45f, labelY, (int)0u); //Pos
+                Function.Call(unchecked((Hash)(-3674552073055540649L)), 0.45f, labelY, 0); //Pos
                 fVar21 = 0.5f;
                 fVar21 += 0.143f;
                 fVar22 = fVar21;
@@ -313,7 +313,7 @@ namespace TelvaNix.Common.CGraphic
                 Function.Call((Hash)0x66E0276CC5F6B9DA, 0);
                 Function.Call((Hash)2736978246810207435L, "STRING");
                 Function.Call((Hash)0x6C188BE134E074AA, BottomLabelValue);
-                Function.Call(unchecked((Hash)(-3674552073055540649L)), 0.55f, labelY, (int)0u); //Pos
+                Function.Call(unchecked((Hash)(-3674552073055540649L)), 0.55f, labelY, 0); //Pos
             }
         }
 

@@ -36,13 +36,13 @@ namespace TelvaNix.Common.CGraphic
             fVar20 = fVar9 + (0.119f / func_14612()) / 2.5f;
             Function.Call((Hash)2736978246810207435L, "STRING");
             Function.Call((Hash)0x6C188BE134E074AA, Label);
-            Function.Call(unchecked((Hash)(-3674552073055540649L)), fVar20, fVar1 + func_14613(posy * 2f), (int)0u);
+            Function.Call(unchecked((Hash)(-3674552073055540649L)), fVar20, fVar1 + func_14613(posy * 2f), 0);
             // The value uses the same x and y as the label. It differs only in the settings
             // applied by SET_TEXT_RIGHT.
             SET_TEXT_RIGHT(alpha);
             Function.Call((Hash)2736978246810207435L, "STRING");
             Function.Call((Hash)0x6C188BE134E074AA, Value);
-            Function.Call(unchecked((Hash)(-3674552073055540649L)), fVar20, fVar1 + func_14613(posy * 2f), (int)0u);
+            Function.Call(unchecked((Hash)(-3674552073055540649L)), fVar20, fVar1 + func_14613(posy * 2f), 0);
         }
 
         private void SET_TEXT_LEFT(int alpha)
