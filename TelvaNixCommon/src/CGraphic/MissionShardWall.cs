@@ -86,7 +86,7 @@ namespace TelvaNix.Common.CGraphic
         public unsafe void DeleteScaleformID()
         {
             int handle = scaleID;
-            Function.Call((Hash)2095068147598518289L, (void*)&handle);
+            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, (void*)&handle);
             scaleID = 0;
         }
 
@@ -96,7 +96,7 @@ namespace TelvaNix.Common.CGraphic
         /// </summary>
         public void RequestScaleformID()
         {
-            scaleID = Function.Call<int>((Hash)7343092289874906331L, "MP_BIG_MESSAGE_FREEMODE");
+            scaleID = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE_WITH_IGNORE_SUPER_WIDESCREEN, "MP_BIG_MESSAGE_FREEMODE");
             while (!Scaleforms.HasScaleformMovieLoaded(scaleID))
             {
                 GTA.Script.Wait(0);
@@ -106,7 +106,7 @@ namespace TelvaNix.Common.CGraphic
         public void DrawShard()
         {
             if (!GTA.Game.Player.Character.IsDead)
-                Function.Call((Hash)1005998793517194209L, scaleID, 255, 255, 255, 255, 0);
+                Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN, scaleID, 255, 255, 255, 255, 0);
         }
 
         public float func_14613(float fParam0)
@@ -124,7 +124,7 @@ namespace TelvaNix.Common.CGraphic
         public float func_14612()
         {
             float fVar0 = 1f;
-            if (Function.Call<bool>((Hash)5237464558608994872L))
+            if (Function.Call<bool>(Hash.IS_PC_VERSION))
             {
 
             }
@@ -243,7 +243,7 @@ namespace TelvaNix.Common.CGraphic
                 Function.Call(unchecked((Hash)(-4598371208749279093L)), false);
                 Function.Call((Hash)0x66E0276CC5F6B9DA, 0);
                 Function.Call((Hash)2736978246810207435L, "STRING");
-                Function.Call((Hash)0x6C188BE134E074AA, BottomLabelLabel);
+                Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, BottomLabelLabel);
                 // Fallback of 44/720. The switch replaces it for NumStats 0..15.
                 float labelY = fVar1 + func_14613(44f);
                 switch (NumStats)
@@ -312,7 +312,7 @@ namespace TelvaNix.Common.CGraphic
                 Function.Call(unchecked((Hash)(-4598371208749279093L)), false);
                 Function.Call((Hash)0x66E0276CC5F6B9DA, 0);
                 Function.Call((Hash)2736978246810207435L, "STRING");
-                Function.Call((Hash)0x6C188BE134E074AA, BottomLabelValue);
+                Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, BottomLabelValue);
                 Function.Call(unchecked((Hash)(-3674552073055540649L)), 0.55f, labelY, 0); //Pos
             }
         }
@@ -330,7 +330,7 @@ namespace TelvaNix.Common.CGraphic
             RequestScaleformID();
             GTA.Script.Wait(500);
             // Plays once, after the movie is requested and before the banner message is sent.
-            Function.Call((Hash)7477453855356397301L, -1, "WINNER", "CELEBRATION_SOUNDSET", true);
+            Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "WINNER", "CELEBRATION_SOUNDSET", true);
             // The stat count passed here is NumStats + StatOffset.
             Scaleforms.CallFunction(scaleID, "SHOW_MISSION_PASSED_MESSAGE", new object[]
                 {

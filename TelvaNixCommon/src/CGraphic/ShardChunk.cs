@@ -35,13 +35,13 @@ namespace TelvaNix.Common.CGraphic
             // 0.305 + 0.119 / 2.5 = 0.3526. SET_TEXT_RIGHT also reads this value.
             fVar20 = fVar9 + (0.119f / func_14612()) / 2.5f;
             Function.Call((Hash)2736978246810207435L, "STRING");
-            Function.Call((Hash)0x6C188BE134E074AA, Label);
+            Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, Label);
             Function.Call(unchecked((Hash)(-3674552073055540649L)), fVar20, fVar1 + func_14613(posy * 2f), 0);
             // The value uses the same x and y as the label. It differs only in the settings
             // applied by SET_TEXT_RIGHT.
             SET_TEXT_RIGHT(alpha);
             Function.Call((Hash)2736978246810207435L, "STRING");
-            Function.Call((Hash)0x6C188BE134E074AA, Value);
+            Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, Value);
             Function.Call(unchecked((Hash)(-3674552073055540649L)), fVar20, fVar1 + func_14613(posy * 2f), 0);
         }
 
@@ -81,7 +81,7 @@ namespace TelvaNix.Common.CGraphic
         private float func_14612()
         {
             float fVar0 = 1f;
-            if (Function.Call<bool>((Hash)5237464558608994872L))
+            if (Function.Call<bool>(Hash.IS_PC_VERSION))
             {
 
             }
