@@ -17,7 +17,7 @@ namespace TelvaNix.Common.CGraphic
         /// Running vertical position, in screen fractions. DrawTopDivider sets it, and
         /// DrawBottomDivider then adds to it within the same frame.
         /// </summary>
-        private float fVar1 = 0f;
+        private float dividerY = 0f;
         private float fVar2 = 0f;
         private float fVar3 = 0f;
         private float fVar11 = 0f;
@@ -153,82 +153,82 @@ namespace TelvaNix.Common.CGraphic
         public void DrawTopDivider()
         {
             // With the factor at 1, this gives 0.3 - 6/720 + 26/720 = 0.3 + 20/720, about 0.32778.
-            fVar1 = 0.3f * func_14612();
-            fVar1 -= func_14613(6f);
-            fVar1 += func_14613(30f) - func_14613(4f);
-            Graphics.DrawRect(0.5f, fVar1 - (func_14613(1.5f) - 0.0013888889f), 0.3f, func_14607(1f), 255, 255, 255, alpha);
+            dividerY = 0.3f * func_14612();
+            dividerY -= func_14613(6f);
+            dividerY += func_14613(30f) - func_14613(4f);
+            Graphics.DrawRect(0.5f, dividerY - (func_14613(1.5f) - 0.0013888889f), 0.3f, func_14607(1f), 255, 255, 255, alpha);
         }
 
         public void DrawBottomDivider()
         {
             // Adds to the value left by DrawTopDivider, so DrawTopDivider must run earlier in the
             // same frame.
-            fVar1 += func_14613(0.6f);
+            dividerY += func_14613(0.6f);
             // Each extra stat adds 23.76/720, starting at 29.7/720 for none. Values outside 0..15
             // add nothing here, so the divider sits just under the top one.
             switch (NumStats)
             {
                 case 0:
-                    fVar1 += func_14613(29.7f);
+                    dividerY += func_14613(29.7f);
                     break;
                 case 1:
-                    fVar1 += func_14613(53.460003f);
+                    dividerY += func_14613(53.460003f);
                     break;
                 case 2:
-                    fVar1 += func_14613(77.22f);
+                    dividerY += func_14613(77.22f);
                     break;
                 case 3:
-                    fVar1 += func_14613(100.98f);
+                    dividerY += func_14613(100.98f);
                     break;
                 case 4:
-                    fVar1 += func_14613(124.740005f);
+                    dividerY += func_14613(124.740005f);
                     break;
                 case 5:
-                    fVar1 += func_14613(148.5f);
+                    dividerY += func_14613(148.5f);
                     break;
                 case 6:
-                    fVar1 += func_14613(172.26001f);
+                    dividerY += func_14613(172.26001f);
                     break;
                 case 7:
-                    fVar1 += func_14613(196.01999f);
+                    dividerY += func_14613(196.01999f);
                     break;
                 case 8:
-                    fVar1 += func_14613(219.78001f);
+                    dividerY += func_14613(219.78001f);
                     break;
                 case 9:
-                    fVar1 += func_14613(243.54f);
+                    dividerY += func_14613(243.54f);
                     break;
                 case 10:
-                    fVar1 += func_14613(267.30002f);
+                    dividerY += func_14613(267.30002f);
                     break;
                 case 11:
-                    fVar1 += func_14613(291.06f);
+                    dividerY += func_14613(291.06f);
                     break;
                 case 12:
-                    fVar1 += func_14613(314.82f);
+                    dividerY += func_14613(314.82f);
                     break;
                 case 13:
-                    fVar1 += func_14613(338.58f);
+                    dividerY += func_14613(338.58f);
                     break;
                 case 14:
-                    fVar1 += func_14613(362.34f);
+                    dividerY += func_14613(362.34f);
                     break;
                 case 15:
-                    fVar1 += func_14613(386.10004f);
+                    dividerY += func_14613(386.10004f);
                     break;
             }
-            Graphics.DrawRect(0.5f, fVar1 + func_14613(1f), 0.3f, func_14607(1f), 255, 255, 255, alpha);
+            Graphics.DrawRect(0.5f, dividerY + func_14613(1f), 0.3f, func_14607(1f), 255, 255, 255, alpha);
         }
 
         public void DrawBottomLabel()
         {
             if (DisplayBottomLabel)
             {
-                // Recomputes the same base as DrawTopDivider because fVar1 has already been
+                // Recomputes the same base as DrawTopDivider because dividerY has already been
                 // advanced by DrawBottomDivider.
-                fVar1 = 0.3f * func_14612();
-                fVar1 -= func_14613(6f);
-                fVar1 += func_14613(30f) - func_14613(4f);
+                dividerY = 0.3f * func_14612();
+                dividerY -= func_14613(6f);
+                dividerY += func_14613(30f) - func_14613(4f);
                 fVar9 = 0.30500004f;
                 fVar10 = 0.693f;
                 fVar20 = fVar9;
@@ -245,57 +245,57 @@ namespace TelvaNix.Common.CGraphic
                 Function.Call((Hash)2736978246810207435L, "STRING");
                 Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, BottomLabelLabel);
                 // Fallback of 44/720. The switch replaces it for NumStats 0..15.
-                float labelY = fVar1 + func_14613(44f);
+                float labelY = dividerY + func_14613(44f);
                 switch (NumStats)
                 {
                     case 0:
-                        labelY = fVar1 + func_14613(37.4f);
+                        labelY = dividerY + func_14613(37.4f);
                         break;
                     case 1:
-                        labelY = fVar1 + func_14613(59.84f);
+                        labelY = dividerY + func_14613(59.84f);
                         break;
                     case 2:
-                        labelY = fVar1 + func_14613(82.28001f);
+                        labelY = dividerY + func_14613(82.28001f);
                         break;
                     case 3:
-                        labelY = fVar1 + func_14613(108.46001f);
+                        labelY = dividerY + func_14613(108.46001f);
                         break;
                     case 4:
-                        labelY = fVar1 + func_14613(130.90001f);
+                        labelY = dividerY + func_14613(130.90001f);
                         break;
                     case 5:
-                        labelY = fVar1 + func_14613(157.08f);
+                        labelY = dividerY + func_14613(157.08f);
                         break;
                     case 6:
-                        labelY = fVar1 + func_14613(179.52002f);
+                        labelY = dividerY + func_14613(179.52002f);
                         break;
                     case 7:
-                        labelY = fVar1 + func_14613(205.70001f);
+                        labelY = dividerY + func_14613(205.70001f);
                         break;
                     case 8:
-                        labelY = fVar1 + func_14613(228.14f);
+                        labelY = dividerY + func_14613(228.14f);
                         break;
                     case 9:
-                        labelY = fVar1 + func_14613(250.58f);
+                        labelY = dividerY + func_14613(250.58f);
                         break;
                     case 10:
-                        labelY = fVar1 + func_14613(276.76f);
+                        labelY = dividerY + func_14613(276.76f);
                         break;
                     case 11:
-                        labelY = fVar1 + func_14613(299.2f);
+                        labelY = dividerY + func_14613(299.2f);
                         break;
                     case 12:
-                        labelY = fVar1 + func_14613(325.38f);
+                        labelY = dividerY + func_14613(325.38f);
                         break;
                     case 13:
-                        labelY = fVar1 + func_14613(351.56f);
+                        labelY = dividerY + func_14613(351.56f);
                         break;
                     case 14:
-                        labelY = fVar1 + func_14613(370.26f);
+                        labelY = dividerY + func_14613(370.26f);
                         break;
 
                     case 15:
-                        labelY = fVar1 + func_14613(388.96002f);
+                        labelY = dividerY + func_14613(388.96002f);
                         break;
 
                 }

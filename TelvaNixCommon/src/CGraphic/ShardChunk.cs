@@ -7,7 +7,7 @@ namespace TelvaNix.Common.CGraphic
     /// </summary>
     public class ShardChunk
     {
-        private float fVar1 = 0f;
+        private float dividerY = 0f;
         private float fVar9 = 0f;
         private float fVar10 = 0f;
         private float fVar20 = 0f;
@@ -26,9 +26,9 @@ namespace TelvaNix.Common.CGraphic
         {
             // Same base y as the top divider in MissionShardWall, so posy is measured from that
             // divider.
-            fVar1 = 0.3f * func_14612();
-            fVar1 -= func_14613(6f);
-            fVar1 += func_14613(30f) - func_14613(4f);
+            dividerY = 0.3f * func_14612();
+            dividerY -= func_14613(6f);
+            dividerY += func_14613(30f) - func_14613(4f);
             // Must run before fVar20 is computed, because it sets the fVar9 used there.
             SET_TEXT_LEFT(alpha);
             fVar20 = fVar9;
@@ -36,13 +36,13 @@ namespace TelvaNix.Common.CGraphic
             fVar20 = fVar9 + (0.119f / func_14612()) / 2.5f;
             Function.Call((Hash)2736978246810207435L, "STRING");
             Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, Label);
-            Function.Call(unchecked((Hash)(-3674552073055540649L)), fVar20, fVar1 + func_14613(posy * 2f), 0);
+            Function.Call(unchecked((Hash)(-3674552073055540649L)), fVar20, dividerY + func_14613(posy * 2f), 0);
             // The value uses the same x and y as the label. It differs only in the settings
             // applied by SET_TEXT_RIGHT.
             SET_TEXT_RIGHT(alpha);
             Function.Call((Hash)2736978246810207435L, "STRING");
             Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, Value);
-            Function.Call(unchecked((Hash)(-3674552073055540649L)), fVar20, fVar1 + func_14613(posy * 2f), 0);
+            Function.Call(unchecked((Hash)(-3674552073055540649L)), fVar20, dividerY + func_14613(posy * 2f), 0);
         }
 
         private void SET_TEXT_LEFT(int alpha)
