@@ -80,13 +80,13 @@ namespace TelvaNix.Common.CGraphic
 
         private float func_14612()
         {
-            float fVar0 = 1f;
+            float factor = 1f;
             if (Function.Call<bool>(Hash.IS_PC_VERSION))
             {
 
             }
 
-            return fVar0;
+            return factor;
         }
     }
 }
