@@ -365,19 +365,19 @@ namespace TelvaNix.Common.CVehicle
         }
         public static float GetRoadSpeed(Vector3 pos)
         {
-            OutputArgument outputArgument = new OutputArgument();
-            OutputArgument outputArgument2 = new OutputArgument();
-            if (Function.Call<bool>(Hash.GET_VEHICLE_NODE_PROPERTIES, pos.X, pos.Y, pos.Z, outputArgument, outputArgument2))
+            OutputArgument densityOut = new OutputArgument();
+            OutputArgument flagsOut = new OutputArgument();
+            if (Function.Call<bool>(Hash.GET_VEHICLE_NODE_PROPERTIES, pos.X, pos.Y, pos.Z, densityOut, flagsOut))
             {
-                int id1 = outputArgument.GetResult<int>();
-                int id2 = outputArgument2.GetResult<int>();
+                int density = densityOut.GetResult<int>();
+                int nodeFlags = flagsOut.GetResult<int>();
                 float speed = 8f;
                 // Flags are visited in ascending order, so the last set flag wins; e.g. bits Slow
                 // and Freeway give 35.
                 foreach (PathnodeFlags flag in Enum.GetValues(typeof(PathnodeFlags)).Cast<PathnodeFlags>())
                 {
-                    int myvalue = (int)flag;
-                    if ((myvalue & id2) == myvalue)
+                    int flagValue = (int)flag;
+                    if ((flagValue & nodeFlags) == flagValue)
                     {
                         switch (flag)
                         {
@@ -410,8 +410,8 @@ namespace TelvaNix.Common.CVehicle
                         }
                     }
                 }
-                int sample = Function.Call<int>(Hash.GET_NTH_CLOSEST_VEHICLE_NODE_ID, pos.X, pos.Y, pos.Z, 1, 1, 200.0F, 200.0F);
-                if (Function.Call<bool>(Hash.GET_VEHICLE_NODE_IS_SWITCHED_OFF, sample))
+                int nodeId = Function.Call<int>(Hash.GET_NTH_CLOSEST_VEHICLE_NODE_ID, pos.X, pos.Y, pos.Z, 1, 1, 200.0F, 200.0F);
+                if (Function.Call<bool>(Hash.GET_VEHICLE_NODE_IS_SWITCHED_OFF, nodeId))
                 {
                     // Switched-off nodes cut only speeds above 9 by 30 percent, e.g. 35 becomes
                     // 24.5.
