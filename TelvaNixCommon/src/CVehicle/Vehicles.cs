@@ -339,19 +339,19 @@ namespace TelvaNix.Common.CVehicle
                 if (v.Driver != null && v.Driver.Handle == p.Handle)
                 {
                     // The road is sampled one second ahead, at position plus velocity.
-                    float RList = GetRoadSpeed(v.Position + v.Velocity);
+                    float roadSpeed = GetRoadSpeed(v.Position + v.Velocity);
                     // Speeds are changed only when this driver's road speed changes, not every frame.
-                    if (!DriverRoadSpeeds.TryGetValue(p.Handle, out float reached) || RList != reached)
+                    if (!DriverRoadSpeeds.TryGetValue(p.Handle, out float reached) || roadSpeed != reached)
                     {
-                        float Val = 0.01f;
-                        Speed = RList;
+                        float slowdownRate = 0.01f;
+                        Speed = roadSpeed;
                         // When faster than the new limit, the speed is cut by only 0.01 times the
                         // frame time, so it eases down slowly; the limit counts as reached only
                         // once the vehicle is at or below it, so each call cuts it again until then.
                         if (v.Speed > Speed)
                         {
-                            p.MaxDrivingSpeed = v.Speed - (Val * Game.LastFrameTime);
-                            p.DrivingSpeed = v.Speed - (Val * Game.LastFrameTime);
+                            p.MaxDrivingSpeed = v.Speed - (slowdownRate * Game.LastFrameTime);
+                            p.DrivingSpeed = v.Speed - (slowdownRate * Game.LastFrameTime);
                         }
                         else
                         {
