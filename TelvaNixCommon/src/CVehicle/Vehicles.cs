@@ -306,7 +306,7 @@ namespace TelvaNix.Common.CVehicle
         #region Functions
         public static VehicleHash RunRandomVehicle(int vehicleClass)
         {
-            List<VehicleHash> temp = new List<VehicleHash>();
+            List<VehicleHash> classModels = new List<VehicleHash>();
             // Asks the game for the class of every VehicleHash value, so the cost grows with the
             // enum.
             foreach (VehicleHash veh in typeof(VehicleHash).GetEnumValues())
@@ -315,14 +315,14 @@ namespace TelvaNix.Common.CVehicle
                 if (Function.Call<int>(Hash.GET_VEHICLE_CLASS_FROM_NAME, veh) == vehicleClass)
                 {
 
-                    temp.Add(veh);
+                    classModels.Add(veh);
                 }
             }
-            if (temp.Count > 0)
+            if (classModels.Count > 0)
             {
                 // The upper bound is treated as exclusive, so the index stays within the list.
-                VehicleHash vehicle = temp[Maths.GetRandomIntInRange(0, temp.Count)];
-                temp.Clear();
+                VehicleHash vehicle = classModels[Maths.GetRandomIntInRange(0, classModels.Count)];
+                classModels.Clear();
                 return vehicle;
             }
             else
