@@ -393,8 +393,8 @@ namespace TelvaNix.Common.CCamera
             // The end time is taken in game time. For example, starting at 10000 ms with a
             // duration of 2500 gives 12500. The wait then ends on the first frame at or after that
             // time. A duration of zero or less returns without yielding a frame.
-            int num = Game.GameTime + duration;
-            while (Game.GameTime < num)
+            int endTime = Game.GameTime + duration;
+            while (Game.GameTime < endTime)
             {
                 // Waiting zero yields exactly one frame, so other scripts and the game keep
                 // running during the wait.
