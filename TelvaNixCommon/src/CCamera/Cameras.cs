@@ -70,8 +70,8 @@ namespace TelvaNix.Common.CCamera
             // name.
             return Function.Call<Camera>(Hash.CREATE_CAM, new InputArgument[2]
             {
-                (InputArgument)camName,
-                (InputArgument)createCamera
+                camName,
+                createCamera
             });
         }
 
@@ -83,32 +83,32 @@ namespace TelvaNix.Common.CCamera
         {
             return Function.Call<Camera>(Hash.CREATE_CAM_WITH_PARAMS, new InputArgument[10]
             {
-                (InputArgument)camName,
-                (InputArgument)vecPos.X,
-                (InputArgument)vecPos.Y,
-                (InputArgument)vecPos.Z,
-                (InputArgument)vecRot.X,
-                (InputArgument)vecRot.Y,
-                (InputArgument)vecRot.Z,
-                (InputArgument)fov,
-                (InputArgument)startActivated,
-                (InputArgument)rotOrder
+                camName,
+                vecPos.X,
+                vecPos.Y,
+                vecPos.Z,
+                vecRot.X,
+                vecRot.Y,
+                vecRot.Z,
+                fov,
+                startActivated,
+                rotOrder
             });
         }
 
         public static float GetCamSplineNodePhase(Camera camera)
         {
-            return Function.Call<float>(Hash.GET_CAM_SPLINE_NODE_PHASE, new InputArgument[1] { (InputArgument)camera });
+            return Function.Call<float>(Hash.GET_CAM_SPLINE_NODE_PHASE, new InputArgument[1] { camera });
         }
 
         public static float GetCamAnimCurrentPhase(Camera cam)
         {
-            return Function.Call<float>(Hash.GET_CAM_ANIM_CURRENT_PHASE, new InputArgument[1] { (InputArgument)cam });
+            return Function.Call<float>(Hash.GET_CAM_ANIM_CURRENT_PHASE, new InputArgument[1] { cam });
         }
 
         public static bool IsCamInterpolating(Camera cam)
         {
-            return Function.Call<bool>(Hash.IS_CAM_INTERPOLATING, new InputArgument[1] { (InputArgument)cam });
+            return Function.Call<bool>(Hash.IS_CAM_INTERPOLATING, new InputArgument[1] { cam });
         }
 
         /// <summary>
@@ -119,11 +119,11 @@ namespace TelvaNix.Common.CCamera
         {
             Function.Call(Hash.SET_CAM_ACTIVE_WITH_INTERP, new InputArgument[5]
             {
-                (InputArgument)DestinationCam,
-                (InputArgument)OriginCam,
-                (InputArgument)Duration,
-                (InputArgument)GraphTypePos,
-                (InputArgument)GraphTypeRot
+                DestinationCam,
+                OriginCam,
+                Duration,
+                GraphTypePos,
+                GraphTypeRot
             });
         }
 
@@ -138,21 +138,21 @@ namespace TelvaNix.Common.CCamera
 
         public static void SetGameplayCamRelativeHeading(float heading)
         {
-            Function.Call(Hash.SET_GAMEPLAY_CAM_RELATIVE_HEADING, new InputArgument[1] { (InputArgument)heading });
+            Function.Call(Hash.SET_GAMEPLAY_CAM_RELATIVE_HEADING, new InputArgument[1] { heading });
         }
 
         public static void SetGameplayCamRelativePitch(float angle, float scalingFactor)
         {
             Function.Call(Hash.SET_GAMEPLAY_CAM_RELATIVE_PITCH, new InputArgument[2]
             {
-                (InputArgument)angle,
-                (InputArgument)scalingFactor
+                angle,
+                scalingFactor
             });
         }
 
         public static Vector3 GetFinalRenderedCamRot(int rotOrder = 2)
         {
-            return Function.Call<Vector3>(Hash.GET_FINAL_RENDERED_CAM_ROT, new InputArgument[1] { (InputArgument)rotOrder });
+            return Function.Call<Vector3>(Hash.GET_FINAL_RENDERED_CAM_ROT, new InputArgument[1] { rotOrder });
         }
 
         /// <summary>
@@ -163,12 +163,12 @@ namespace TelvaNix.Common.CCamera
         {
             Function.Call(Hash.RENDER_SCRIPT_CAMS, new InputArgument[6]
             {
-                (InputArgument)render,
-                (InputArgument)ease,
-                (InputArgument)easeTime,
-                (InputArgument)bShouldLockInterpolationSourceFrame,
-                (InputArgument)bShouldApplyAcrossAllThreads,
-                (InputArgument)RenderingOptions
+                render,
+                ease,
+                easeTime,
+                bShouldLockInterpolationSourceFrame,
+                bShouldApplyAcrossAllThreads,
+                RenderingOptions
             });
         }
 
@@ -180,24 +180,24 @@ namespace TelvaNix.Common.CCamera
 
         public static bool PlaySynchronizedCamAnim(Camera cam, int sceneID, string animName, string animDict)
         {
-            return Function.Call<bool>(Hash.PLAY_SYNCHRONIZED_CAM_ANIM, new InputArgument[4] { (InputArgument)cam, (InputArgument)sceneID, (InputArgument)animName, (InputArgument)animDict });
+            return Function.Call<bool>(Hash.PLAY_SYNCHRONIZED_CAM_ANIM, new InputArgument[4] { cam, sceneID, animName, animDict });
         }
 
         public static bool PlayCamAnim(Camera cam, string animName, string animDict, Vector3 pos, Vector3 rot, CamAnimationFlags animFlags, int rotOrder = 2)
         {
             return Function.Call<bool>(Hash.PLAY_CAM_ANIM, new InputArgument[11]
             {
-                (InputArgument)cam,
-                (InputArgument)animName,
-                (InputArgument)animDict,
-                (InputArgument)pos.X,
-                (InputArgument)pos.Y,
-                (InputArgument)pos.Z,
-                (InputArgument)rot.X,
-                (InputArgument)rot.Y,
-                (InputArgument)rot.Z,
-                (InputArgument)animFlags,
-                (InputArgument)rotOrder
+                cam,
+                animName,
+                animDict,
+                pos.X,
+                pos.Y,
+                pos.Z,
+                rot.X,
+                rot.Y,
+                rot.Z,
+                animFlags,
+                rotOrder
             });
         }
 
@@ -209,17 +209,17 @@ namespace TelvaNix.Common.CCamera
         {
             return Function.Call<bool>(Hash.PLAY_CAM_ANIM, new InputArgument[11]
             {
-                (InputArgument)cam,
-                (InputArgument)animName,
-                (InputArgument)animDict,
-                (InputArgument)pos.X,
-                (InputArgument)pos.Y,
-                (InputArgument)pos.Z,
-                (InputArgument)rot.X,
-                (InputArgument)rot.Y,
-                (InputArgument)rot.Z,
-                (InputArgument)animFlags,
-                (InputArgument)rotOrder
+                cam,
+                animName,
+                animDict,
+                pos.X,
+                pos.Y,
+                pos.Z,
+                rot.X,
+                rot.Y,
+                rot.Z,
+                animFlags,
+                rotOrder
             });
         }
 
@@ -229,23 +229,23 @@ namespace TelvaNix.Common.CCamera
         /// </summary>
         public static void SetScriptedCameraIsFirstPersonThisFrame(bool toggle)
         {
-            Function.Call(Hash.SET_SCRIPTED_CAMERA_IS_FIRST_PERSON_THIS_FRAME, new InputArgument[1] { (InputArgument)toggle });
+            Function.Call(Hash.SET_SCRIPTED_CAMERA_IS_FIRST_PERSON_THIS_FRAME, new InputArgument[1] { toggle });
         }
 
         public static bool DoesCamExist(Camera cam)
         {
-            return Function.Call<bool>(Hash.DOES_CAM_EXIST, new InputArgument[1] { (InputArgument)cam });
+            return Function.Call<bool>(Hash.DOES_CAM_EXIST, new InputArgument[1] { cam });
         }
 
         public static void SetCamRot(Camera cam, Vector3 rot, int rotationOrder = 2)
         {
             Function.Call(Hash.SET_CAM_ROT, new InputArgument[5]
             {
-                (InputArgument)cam,
-                (InputArgument)rot.X,
-                (InputArgument)rot.Y,
-                (InputArgument)rot.Z,
-                (InputArgument)rotationOrder
+                cam,
+                rot.X,
+                rot.Y,
+                rot.Z,
+                rotationOrder
             });
         }
 
@@ -253,18 +253,18 @@ namespace TelvaNix.Common.CCamera
         {
             Function.Call(Hash.ATTACH_CAM_TO_ENTITY, new InputArgument[6]
             {
-                (InputArgument)cam,
-                (InputArgument)ent,
-                (InputArgument)offsetPos.X,
-                (InputArgument)offsetPos.Y,
-                (InputArgument)offsetPos.Z,
-                (InputArgument)isRelative
+                cam,
+                ent,
+                offsetPos.X,
+                offsetPos.Y,
+                offsetPos.Z,
+                isRelative
             });
         }
 
         public static bool IsCamShaking(Camera cam)
         {
-            return Function.Call<bool>(Hash.IS_CAM_SHAKING, new InputArgument[1] { (InputArgument)cam });
+            return Function.Call<bool>(Hash.IS_CAM_SHAKING, new InputArgument[1] { cam });
         }
 
         /// <summary>
@@ -284,9 +284,9 @@ namespace TelvaNix.Common.CCamera
         {
             return Function.Call<bool>(Hash.SHAKE_CAM, new InputArgument[3]
             {
-                (InputArgument)cam,
-                (InputArgument)shakeType,
-                (InputArgument)amplitude
+                cam,
+                shakeType,
+                amplitude
             });
         }
 
@@ -296,7 +296,7 @@ namespace TelvaNix.Common.CCamera
         /// </summary>
         public static void SetFollowPedCamViewNode(int viewNode)
         {
-            Function.Call(Hash.SET_FOLLOW_PED_CAM_VIEW_MODE, new InputArgument[1] { (InputArgument)viewNode });
+            Function.Call(Hash.SET_FOLLOW_PED_CAM_VIEW_MODE, new InputArgument[1] { viewNode });
         }
 
         public static int GetFollowPedCamViewNode()
@@ -311,14 +311,14 @@ namespace TelvaNix.Common.CCamera
         {
             Function.Call(Hash.SET_CAM_VIEW_MODE_FOR_CONTEXT, new InputArgument[2]
             {
-                (InputArgument)context,
-                (InputArgument)viewNode
+                context,
+                viewNode
             });
         }
 
         public static int GetCamViewNodeForContext(int context)
         {
-            return Function.Call<int>(Hash.GET_CAM_VIEW_MODE_FOR_CONTEXT, new InputArgument[1] { (InputArgument)context });
+            return Function.Call<int>(Hash.GET_CAM_VIEW_MODE_FOR_CONTEXT, new InputArgument[1] { context });
         }
 
         public static int GetCamActiveViewNodeContext()
@@ -352,7 +352,7 @@ namespace TelvaNix.Common.CCamera
             cam.StopPointing();
             cam.Position = pos;
             cam.Rotation = rot;
-            Function.Call(Hash.SET_CAM_FOV, new InputArgument[2] { (InputArgument)cam, (InputArgument)fov });
+            Function.Call(Hash.SET_CAM_FOV, new InputArgument[2] { cam, fov });
             cam.Shake(camShakeType, camShakeIntensity);
         }
 
@@ -364,27 +364,27 @@ namespace TelvaNix.Common.CCamera
             cam.StopPointing();
             Function.Call(Hash.ATTACH_CAM_TO_ENTITY, new InputArgument[6]
             {
-                (InputArgument)cam,
-                (InputArgument)entAttach,
-                (InputArgument)posOffset.X,
-                (InputArgument)posOffset.Y,
-                (InputArgument)posOffset.Z,
-                (InputArgument)relativeAttach
+                cam,
+                entAttach,
+                posOffset.X,
+                posOffset.Y,
+                posOffset.Z,
+                relativeAttach
             });
             // Pointing is applied after attaching, so the camera tracks entPoint from its new
             // attached position.
             Function.Call(Hash.POINT_CAM_AT_ENTITY, new InputArgument[6]
             {
-                (InputArgument)cam,
-                (InputArgument)entPoint,
-                (InputArgument)pointOffset.X,
-                (InputArgument)pointOffset.Y,
-                (InputArgument)pointOffset.Z,
-                (InputArgument)relativePoint
+                cam,
+                entPoint,
+                pointOffset.X,
+                pointOffset.Y,
+                pointOffset.Z,
+                relativePoint
             });
             // The field of view is set directly, and the shake is started last so it applies on
             // top of the final placement.
-            Function.Call(Hash.SET_CAM_FOV, new InputArgument[2] { (InputArgument)cam, (InputArgument)fov });
+            Function.Call(Hash.SET_CAM_FOV, new InputArgument[2] { cam, fov });
             cam.Shake(camShakeType, camShakeIntensity);
         }
 
