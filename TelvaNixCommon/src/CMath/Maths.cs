@@ -22,8 +22,7 @@ namespace TelvaNix.Common.CMath
         /// </summary>
         public static float progresswidth(float percent)
         {
-            float total = 0.08f * percent;
-            return total;
+            return 0.08f * percent;
         }
         /// <summary>
         /// 0.9 plus half of progresswidth. If the bar is drawn centred, its left edge stays at 0.9
@@ -31,9 +30,7 @@ namespace TelvaNix.Common.CMath
         /// </summary>
         public static float progressxcoord(float percent)
         {
-            float num = 0.04f * percent;
-            float total = 0.9f + num;
-            return total;
+            return 0.9f + 0.04f * percent;
         }
     }
 }
