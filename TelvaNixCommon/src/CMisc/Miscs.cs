@@ -126,8 +126,8 @@ namespace TelvaNix.Common.CMisc
         /// <summary>
         /// These write through the pointer, so the address must stay valid for the call.
         /// </summary>
-        public static unsafe void SetBit(int* address, int offset) => Function.Call(Hash.SET_BIT, (void*)address, offset);
-        public static unsafe void ClearBit(int* address, int offset) => Function.Call(Hash.CLEAR_BIT, (void*)address, offset);
+        public static unsafe void SetBit(int* address, int offset) => Function.Call(Hash.SET_BIT, address, offset);
+        public static unsafe void ClearBit(int* address, int offset) => Function.Call(Hash.CLEAR_BIT, address, offset);
 
         /// <summary>
         /// Takes the value itself, not an address. offset is a bit index: IsBitSet(5, 2) is true,
