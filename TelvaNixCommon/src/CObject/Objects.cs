@@ -29,29 +29,29 @@ namespace TelvaNix.Common.CObject
         public static void CreatePropForList(List<Prop> thisList, Model modelHash, Vector3 pos, Vector3 rot,
             bool dynamic)
         {
-            var doorProp = World.CreatePropNoOffset(modelHash, pos, rot, dynamic);
+            var prop = World.CreatePropNoOffset(modelHash, pos, rot, dynamic);
             // Waits only while a non-null prop reports that it does not exist yet. A null result
             // ends the wait at once.
-            while (doorProp?.Exists() == false)
+            while (prop?.Exists() == false)
             {
                 GTA.Script.Wait(0);
             }
-            thisList.Add(doorProp);
+            thisList.Add(prop);
         }
 
         public static void CreatePropForList(List<Prop> thisList, Hash modelHash, Vector3 pos, Vector3 rot,
             bool dynamic)
         {
-            var doorProp = CreateObjectNoOffset(modelHash, pos, false);
-            while (doorProp?.Exists() == false)
+            var prop = CreateObjectNoOffset(modelHash, pos, false);
+            while (prop?.Exists() == false)
             {
                 GTA.Script.Wait(0);
             }
             // Rotation is applied after creation, because the native create call takes no
             // rotation. A failed creation adds null to the list, as the other overload does.
-            if (doorProp != null)
-                doorProp.Rotation = rot;
-            thisList.Add(doorProp);
+            if (prop != null)
+                prop.Rotation = rot;
+            thisList.Add(prop);
         }
 
         public static bool SlideObject(Prop obj, Vector3 toPos, Vector3 speed, bool collision) => Function.Call<bool>(Hash.SLIDE_OBJECT, obj, toPos.X, toPos.Y, toPos.Z, speed.X, speed.Y, speed.Z, collision);
